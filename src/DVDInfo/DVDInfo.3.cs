@@ -1,0 +1,458 @@
+namespace DVDInfo
+{
+    using DirectShowLib;
+    using System;
+    using System.IO;
+    using System.Windows.Forms;
+
+    public partial class DVDInfo : Form
+    {
+        internal static void ProfileUpdate(ref Invelos.DVDProfilerPlugin.IDVDInfo dvdid, AlreTro.DVD dvdid2, bool CastCrew, bool fromxml, ref long maxmanid)
+        {
+            System.Collections.SortedList list = new System.Collections.SortedList();
+            list.Add("PG13", "PG-13");
+            list.Add("TV14", "TV-14");
+            list.Add("NC17", "NC-17");
+
+            DVDProAPI = AlreTro.AlreTro.DVDProfilerAPI;
+            string strActorID = "";
+            string strLastName = "";
+            string firstgivennames = "";
+            string credited = "";
+            string dividerCaption = "";
+            int step = 0;
+            string profileID = "";
+
+            bool Dim2D = false;
+            bool Dim3DAnaglyph = false;
+            bool Dim3DBluRay = false;
+            bool Dim3DHalfSBS = false;
+            bool puppeteer = false;
+
+            // maxmanid goes up once on entry and again only after a complete pass. A failed pass
+            // therefore adds one, and a successful one adds two.
+            maxmanid++;
+            try
+            {
+                int dividerType;
+                int rating = 0;
+                int studioID = 0;
+                int rtgsvalueid = 0;
+                string strtr = "";
+                string strRID = "";
+                string ratstr = "";
+                // int.Parse throws on a non-numeric Locality, which skips every later field and
+                // goes to the catch.
+                string strRatingSystem = AlreTro.DVDProfilerData.LocalityData.GetRatingSystem(int.Parse(dvdid2.Locality), dvdid2.RatingSystem);
+                ratstr = dvdid2.GetFormattedRating();
+                // Compact forms such as "PG13" become "PG-13" before the lookup. Ratings not in
+                // the list pass through unchanged.
+                if (list.ContainsKey(dvdid2.GetFormattedRating())) ratstr = (string)list[dvdid2.GetFormattedRating()];
+                AlreTro.DVDProfilerData.LocalityData.GetRatingInfo(dvdid2.Locality, strRatingSystem, ratstr, out strRID, out strtr);
+                // Values that cannot be parsed become 0.
+                if (!Int32.TryParse(strRID, out studioID)) studioID = 0;
+                if (!Int32.TryParse(strtr, out rtgsvalueid)) rtgsvalueid = 0;
+                dvdid.SetRating(rating, studioID, rtgsvalueid);
+                dvdid.SetRatingDescription(dvdid2.RatingDetails);
+                dvdid.SetColorType(dvdid2.formatcolor);
+                
+                dvdid.SetDimensions(dvdid2.dimensions.Dim2D, dvdid2.dimensions.Dim3DAnaglyph, dvdid2.dimensions.Dim3DBluRay);
+                bool BDD1;
+                bool BDD2;
+                bool BDD3;
+                dvdid2.GetBDRegions(out BDD1, out BDD2, out BDD3);
+                dvdid.SetBDRegions(BDD1, BDD2, BDD3);
+                dvdid.SetContributableChangesMade(true);
+                dvdid.SetCollectionType(dvdid2.GetCollectionType());
+                step++;
+                dvdid.SetCountryOfOrigin(0, dvdid2.GetCountryOfOrigin());
+                step++;
+                dvdid.SetDVDReleaseDate(dvdid2.GetDVDReleaseDate());
+                step++;
+                dvdid.SetFormatAnamorphic(dvdid2.GetFormatAnamorphic());
+                step++;
+                dvdid.SetFormatFullFrame(dvdid2.GetFormatFullFrame());
+                step++;
+                dvdid.SetFormatPanScan(dvdid2.GetFormatPanScan());
+                step++;
+                dvdid.SetFormatWidescreen(dvdid2.GetFormatWidescreen());
+                step++;
+                dvdid.SetLastEdited(dvdid2.GetLastEdited());
+                step++;
+                dvdid2.GetMediaTypes(out Dim2D, out Dim3DAnaglyph, out Dim3DBluRay, out Dim3DHalfSBS);
+                step++;
+                dvdid.SetMediaTypes(Dim2D, Dim3DAnaglyph, Dim3DBluRay, Dim3DHalfSBS);
+                step++;
+                string strMediaType = "";
+                dvdid2.GetCustomMediaType(out strMediaType);
+                step++;
+                // A null or empty custom media type leaves the entry's current value in place.
+                if (((strMediaType != "") && (strMediaType != null)))
+                {
+                    dvdid.SetCustomMediaType(strMediaType);
+                }
+                step++;
+                dvdid.SetProductionYear(dvdid2.GetProductionYear());
+                step++;
+                dvdid.SetRuntime(dvdid2.GetRuntime());
+                step++;
+                dvdid.SetVideoStandard(dvdid2.GetVideoStandard());
+                step++;
+                // A null aspect ratio is stored as an empty string.
+                dvdid.SetAspectRatio(((dvdid2.GetAspectRatio() == null) ? "" : dvdid2.GetAspectRatio()));
+                step++;
+                for (int j = 0; j < dvdid2.GetSubtitleCount(); j++)
+                {
+                    dvdid.AddSubtitle(dvdid2.GetSubtitleByIndex(j));
+                }
+                step++;
+                // Audio tracks, genres, regions, studios and media companies use 1-based slots.
+                // Features use 0-based slots.
+                for (int h = 1; h <= dvdid2.AudioChannels.Length; h++)
+                {
+                    int audioContent = 0;
+                    int audioFormat = 0;
+                    int audioChannels = 0;
+                    dvdid2.GetAudioTrack(h, out audioContent, out audioFormat, out audioChannels);
+                    dvdid.SetAudioTrack(h, audioContent, audioFormat, audioChannels);
+                }
+                step++;                
+                for (int i = 0; i < dvdid2.Features.Length; i++)
+                {
+                    dvdid.SetFeatureByID(i, dvdid2.GetFeatureByID(i));
+                }
+                dvdid.SetOtherFeatures(dvdid2.OtherFeatures);
+                step++;
+                for (int k = 1; k <= dvdid2.Genres.Length; k++)
+                {
+                    dvdid.SetGenre(k, dvdid2.GetGenre(k));
+                }
+                step++;
+                // Six region slots and three studio slots are always written, whatever the import
+                // holds.
+                for (int m = 1; m <= 6; m++)
+                {
+                    dvdid.SetRegionByID(m, dvdid2.GetRegionByID(m));
+                }
+                step++;
+                for (int n = 1; n <= 3; n++)
+                {
+                    dvdid.SetStudio(n, dvdid2.GetStudio(n));
+                }
+                step++;
+                // The number of media companies comes from the length of the Studios array.
+                for (int companyIndex = 1; companyIndex <= dvdid2.Studios.Length; companyIndex++)
+                {
+                    dvdid.SetMediaCompany(companyIndex, dvdid2.GetMediaCompany(companyIndex));
+                }
+                step++;
+                if (CastCrew)
+                {
+                    // The cast is cleared and rebuilt only when the import has actors. An empty
+                    // import keeps the existing cast. The crew below follows the same rule.
+                    if (dvdid2.actors.Length != 0)
+                    {
+                        dvdid.ClearCast();
+                        for (int castIndex = 0; castIndex < dvdid2.GetCastCount(); castIndex++)
+                        {
+                            bool voice = false;
+                            bool uncredited = false;
+                            int type = 0;
+                            string impnt = "";
+                            dvdid2.GetCastByIndex(castIndex, out strActorID, out strLastName, out firstgivennames, out type, out impnt, out credited, out voice, out uncredited);
+                            // A row with no actor ID and no first names counts as a divider only
+                            // when both are null or both are empty. One null and one empty is
+                            // added as a cast member.
+                            if (((strActorID == null) & (firstgivennames == null)) | ((strActorID == "") & (firstgivennames == "")))
+                            {
+                                dvdid2.GetCastDivderByIndex(castIndex, out dividerCaption, out dividerType);
+                                // Dividers whose type is zero or below are dropped.
+                                if (dividerType > 0)
+                                {
+                                    dvdid.AddCastDivider(dividerCaption, dividerType);
+                                }
+                            }
+                            else
+                            {
+                                // puppeteer is never set in this method, so it is always passed as
+                                // false.
+                                dvdid.AddCast(strActorID, strLastName, firstgivennames, type, impnt, credited, voice, uncredited, puppeteer);
+                            }
+
+                        }
+                    }
+                    step++;
+                    if (dvdid2.crew.Length != 0)
+                    {
+                        dvdid.ClearCrew();
+                        for (int crewIndex = 0; crewIndex < dvdid2.GetCrewCount(); crewIndex++)
+                        {
+                            int crewYear = 0;
+                            int creditType = 0;
+                            int creditSubtype = 0;
+                            dvdid2.GetCrewByIndex(crewIndex, out strActorID, out strLastName, out firstgivennames, out crewYear, out creditType, out creditSubtype, out credited);
+                            if (((strActorID == null) & (firstgivennames == null)) | ((strActorID == "") & (firstgivennames == "")))
+                            {
+                                dvdid2.GetCrewDivderByIndex(crewIndex, out dividerCaption, out dividerType, out creditType);
+                                if (dividerType > 0)
+                                {
+                                    dvdid.AddCrewDivider(dividerCaption, dividerType, creditType);
+                                }
+                            }
+                            else
+                            {
+                                dvdid.AddCrew(strActorID, strLastName, firstgivennames, crewYear, creditType, creditSubtype, credited);
+                            }
+
+                            
+                        }
+                    }
+                }
+                profileID = dvdid.GetProfileID();
+                step++;
+                DVDProAPI.SaveDVDToCollection(dvdid);
+                step++;
+                dvdid.SetChangesMadeIndicator(true);
+                DVDProAPI.RequeryDatabase();
+                step++;
+                // Here dvdid is replaced by the entry reloaded from the database. That is why the
+                // profile ID is read before saving, and why the loan due date is set only after
+                // the save.
+                DVDProAPI.DVDByProfileID(out dvdid, profileID, -1, -1);
+                step++;
+                dvdid.SetLoanDue(dvdid2.GetLoanDue());
+                step++;
+                DVDProAPI.UpdateProfileInListDisplay(profileID);
+                step++;
+                maxmanid++;
+                step++;
+                // This lets the form repaint between profiles.
+                Application.DoEvents();
+            }
+            catch (Exception)
+            {
+                // Any failure ends up here without being reported. The entry is reloaded by
+                // profileID, which is still empty if the failure came before it was read.
+                DVDProAPI.RequeryDatabase();
+                DVDProAPI.DVDByProfileID(out dvdid, profileID, -1, -1);
+                DVDProAPI.RequeryDatabase();
+                step++;
+            }
+        }
+
+        /// <summary>
+        /// fromIsinternal selects the cast. A flag that does not match the object's type throws
+        /// InvalidCastException.
+        /// </summary>
+        private static void CopyRatings(object Fromdvd, ref Invelos.DVDProfilerPlugin.IDVDInfo todvd, bool fromIsinternal)
+        {
+            int rating = 0;
+            int studioID = 0;
+            int rtgsvalueID = 0;
+
+            if (fromIsinternal)
+            {
+                Invelos.DVDProfilerPlugin.IDVDInfo dvdid = (Invelos.DVDProfilerPlugin.IDVDInfo)Fromdvd;
+                dvdid.GetRating(out rating, out studioID, out rtgsvalueID);
+                todvd.SetRating(rating, studioID, rtgsvalueID);
+                todvd.SetRatingDescription(dvdid.GetRatingDescription());
+            }
+            else
+            {
+                AlreTro.DVD dvdid = (AlreTro.DVD)Fromdvd;
+
+                dvdid.GetRating(out rating, out studioID, out rtgsvalueID);
+                todvd.SetRating(rating, studioID, rtgsvalueID);
+                todvd.SetRatingDescription(dvdid.GetRatingDescription());
+            }
+            
+        }
+
+        /// <summary>
+        /// Copies the image next to itself under the name profile ID + lowercased character before
+        /// the last dot + ".jpg". For example, C:\img\abcf.jpg with profile 123 becomes
+        /// C:\img\123f.jpg, overwriting any existing file. Copy errors are ignored.
+        /// </summary>
+        private static void CopyImage(string path1, ref Invelos.DVDProfilerPlugin.IDVDInfo dvdid)
+        {
+            string destFileName = "";
+            string str2 = "";
+            int res = 0;
+            if (path1 != "")
+            {
+                res = path1.LastIndexOf("\\");
+                // A path with no backslash, or one only at position 0, is not copied.
+                if (res > 0)
+                {
+                    str2 = path1.Substring(path1.LastIndexOf(".") - 1, 1);
+                    destFileName = path1.Substring(0, res + 1) + dvdid.GetProfileID() + str2.ToLower() + ".jpg";
+
+                    try 
+                    {
+                
+                        FileInfo file = new FileInfo(path1);                       
+                        file.CopyTo(destFileName, true);
+
+                    }
+
+                    catch 
+                    {}
+                    
+                }
+            }
+        }
+
+        /// <summary>
+        /// On a match, output is the index of the first equal entry and the method returns true.
+        /// With no match it returns false, and output is left at the last index. An empty value or
+        /// empty list leaves output untouched.
+        /// </summary>
+        internal static bool StrToInt(string[] list, string value, ref int output)
+        {
+            bool flag = false;
+            
+            if (value != "")
+            {
+
+                for (int i = 0; i < list.Length; i++)
+                {
+                    output = i;
+                    if (value == list[i])
+                    {
+                        flag = true;
+                        break;
+                    }
+                }
+            }
+
+            return flag;
+        }
+
+        /// <summary>
+        /// The format is chosen by the first marker file found, checked in the order Blu-ray, DVD,
+        /// HD DVD. The layer count is then estimated from the total size.
+        /// </summary>
+        private void DeterminDisc(DriveInfo drive)
+        {
+            this.richTextBox1.Clear();
+            if (drive.IsReady)
+            {
+                if (File.Exists(drive.Name + @"\bdmv\index.bdmv"))
+                {
+                    this.disctype = VideoDiscType.Bluray;
+                }
+                else if (File.Exists(drive.Name + @"\video_ts\video_ts.ifo"))
+                {
+                    this.disctype = VideoDiscType.DVD;
+                }
+                else if (File.Exists(drive.Name + @"\adv_obj\discid.dat"))
+                {
+                    this.disctype = VideoDiscType.HDDVD;
+                }
+                else
+                {
+                    this.disctype = VideoDiscType.UnknownFormat;
+                }
+
+                if (this.disctype == VideoDiscType.Bluray)
+                {
+                    this.discinfo.MediaType = "BD";
+                    // A size of 0 is reported as unknown, showing the volume label instead.
+                    if (drive.TotalSize == 0L)
+                    {
+                        this.richTextBox1.Text = this.richTextBox1.Text + ((drive.VolumeLabel != null) ? drive.VolumeLabel : "Unknown Disc ");
+                        this.layers = Layers.UnknownLayers;
+                        this.discinfo.Layers = "Unknown";
+                    }
+                    else if (drive.TotalSize <= 53687091200L && drive.TotalSize > 26843545600L)
+                    {
+                        this.richTextBox1.Text = this.richTextBox1.Text + "Disc is DL ";
+                        this.layers = Layers.DualLayer;
+                        this.discinfo.Layers = "DL";
+                    }
+
+                    else if (drive.TotalSize <= 26843545600L)
+                    {
+						this.richTextBox1.Text = this.richTextBox1.Text + "Disc is SL ";
+                        this.layers = Layers.SingleLayer;
+                        this.discinfo.Layers = "SL";
+                    }
+                    else if (drive.TotalSize > 53687091200L)
+                    {
+                        this.richTextBox1.Text = this.richTextBox1.Text + "Disc is Triple layer ";
+                        this.layers = Layers.TripleLayer;
+                        this.discinfo.Layers = "XL";
+                    }
+                }
+                else if (this.disctype == VideoDiscType.DVD)
+                {
+                    this.discinfo.MediaType = "DVD";
+                    if (drive.TotalSize == 0L)
+                    {
+                        this.richTextBox1.Text = this.richTextBox1.Text + ((drive.VolumeLabel != null) ? drive.VolumeLabel : "Unknown Disc ");
+                        this.layers = Layers.UnknownLayers;
+                        this.discinfo.Layers = "Unknown";
+                    }
+                    else if (drive.TotalSize > 4700372992L)
+                    {
+                        this.richTextBox1.Text = this.richTextBox1.Text + "Disc is DL ";
+                        this.layers = Layers.DualLayer;
+                        this.discinfo.Layers = "DL";
+                    }
+                    else if (drive.TotalSize <= 4707319808L)
+                    {
+                        this.richTextBox1.Text = this.richTextBox1.Text + "Disc is SL ";
+                        this.layers = Layers.SingleLayer;
+                        this.discinfo.Layers = "SL";
+                    }
+                    else if ((drive.TotalSize > 4707319808L) & (drive.TotalSize < 4700372992L))
+                    {
+                        this.richTextBox1.Text = this.richTextBox1.Text + "Disc is DL if +R, otherwise SL ";
+                        this.layers = Layers.UnknownLayers;
+                        this.discinfo.Layers = "Unknown";
+                    }
+
+                }
+                else if (this.disctype == VideoDiscType.HDDVD)
+                {
+                    this.discinfo.MediaType = "HDDVD";
+                    if (drive.TotalSize == 0L)
+                    {
+                        this.richTextBox1.Text = this.richTextBox1.Text + ((drive.VolumeLabel != null) ? drive.VolumeLabel : "Unknown Disc ");
+                        this.layers = Layers.UnknownLayers;
+                        this.discinfo.Layers = "Unknown";
+                    }
+                    else if (drive.TotalSize <= 32212254720L && drive.TotalSize > 16106127360L)
+                    {
+                        this.richTextBox1.Text = this.richTextBox1.Text + "Disc is DL ";
+                        this.layers = Layers.DualLayer;
+                        this.discinfo.Layers = "DL";
+                    }
+                    else if (drive.TotalSize <= 16106127360L)
+                    {
+                        this.richTextBox1.Text = this.richTextBox1.Text + "Disc is SL ";
+                        this.layers = Layers.SingleLayer;
+                        this.discinfo.Layers = "SL";
+                    }
+                }
+                else
+                {
+                    // For an unknown format, discinfo.MediaType and discinfo.Layers keep their
+                    // previous values.
+                    this.richTextBox1.Text = this.richTextBox1.Text + ((drive.VolumeLabel != null) ? drive.VolumeLabel : "Unknown Disc ");
+                    this.layers = Layers.UnknownLayers;
+                }
+                RichTextBox box2 = this.richTextBox1;
+                // The format name follows the layer text, for example "Disc is DL Bluray: ".
+                box2.Text = box2.Text + this.disctype.ToString() + ": ";
+                this.discinfo.Label = drive.VolumeLabel;
+                // The disc ID is shown as uppercase hex, right-aligned in 10 characters. For
+                // example, 255 becomes "        FF".
+                this.discinfo.discID = string.Format("{0,10:X}", this.discID);
+                return;
+            }
+            // When the drive is not ready, the text is replaced and discinfo is not touched.
+            this.richTextBox1.Text = "Drive not ready.";
+        }
+    }
+}
