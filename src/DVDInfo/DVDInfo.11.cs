@@ -17,7 +17,6 @@ namespace DVDInfo
         /// process.
         /// </summary>
         public static AlreTro.DVD newDVD = new AlreTro.DVD();
-        public static bool PluginMode = false;
         /// <summary>
         /// Records the outcome of a scan: one overall exception plus per-file exceptions.
         /// </summary>

@@ -166,7 +166,7 @@ namespace DVDInfo
                 tmpcollections.Add("Owned");
                 tmpcollections.Add("Ordered");
                 tmpcollections.Add("Wish List");
-                tmpcollections.AddRange(this.GetCategories());
+                tmpcollections.AddRange(GetCategories());
                 tmpBoxCell.DataSource = tmpcollections;
                 tmpBoxCell.Value = "Owned";
                 combo_collectionType.DataSource = tmpcollections;

@@ -8,7 +8,6 @@ using DirectShowLib.Dvd;
 using DVDInfo;
 using System.Threading;
 using System.IO;
-using Bluray;
 using System.Xml.Serialization;
 using System.Diagnostics;
 using WMPLib;

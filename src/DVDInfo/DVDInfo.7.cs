@@ -718,7 +718,7 @@ public partial class DVDInfo : Form
             {
                 AddTag(ref newdvdid, optionalTag.Text);
             }
-            ProfileCopy(ref newdvdid, newDVD, fromForm: true, tagsOnly: false, ref num);
+            ProfileCopy(ref newdvdid, newDVD, true, false, ref num);
             // The profile is read again by its ID after copying, so the editor shows the stored
             // version; it is saved only when the editor returns true.
             DVDProAPI.DVDByProfileID(out newdvdid, profileID, -1, -1);

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 using BDInfo;
 
-using ParseIFO;
+using static DVDInfo.ParseIFO;
 
 using DirectShowLib.Dvd;
 using DirectShowLib;

@@ -13,15 +13,13 @@ using System.Text.RegularExpressions;
 using AxWMPLib;
 using WMPLib;
 
-using ATL.AudioReader;
-
 using DirectShowLib;
 using DirectShowLib.Dvd;
 
 using Invelos.DVDProfilerPlugin;
 using BDInfo;
 
-using ParseIFO;
+using static DVDInfo.ParseIFO;
 using AlreTro;
 using OperatingSystem = System.OperatingSystem;
 #endregion
