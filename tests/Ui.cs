@@ -139,7 +139,9 @@ namespace Tests
 
         private static string TextOf(Control control)
         {
-            string text = "";
+            // A message box draws its text itself, and keeps it in a field of its own.
+            FieldInfo message = control.GetType().GetField("msgbox_text", Any);
+            string text = message == null ? "" : message.GetValue(control) + " ";
             foreach (Control child in control.Controls)
                 text += child.Text + " " + TextOf(child);
             return text;
