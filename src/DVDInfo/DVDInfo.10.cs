@@ -182,8 +182,8 @@ namespace DVDInfo
         void combolocality_SelectedIndexChanged(object sender, EventArgs e)
         {
 
-            // With no UPC entered, a locality change looks nothing up.
-            if (upcean.Text != "")
+            // With no UPC entered, or outside plugin mode, a locality change looks nothing up.
+            if (PluginMode && upcean.Text != "")
             {
                 discinfo.UPC = upcean.Text;
                 string LocalityID = DVDProAPI.GetConstantByDescription(9, (string)combolocality.SelectedItem).ToString();

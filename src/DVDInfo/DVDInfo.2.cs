@@ -406,7 +406,7 @@ namespace DVDInfo
             string srRole = "";
             string trLastName = "";
             string trName = "";
-            string profileid = "";
+            string profileid = dvdid.GetProfileID();
             string multicharac = "";
             string eventNote = "";
             string trConstant = "";
@@ -618,7 +618,7 @@ namespace DVDInfo
                     dvdid.SetStudio(x, dvdid2.GetStudio(x));
                 }
                 step++;
-                for (int x = 1; x <= dvdid2.Studios.Length; x++)
+                for (int x = 1; x <= dvdid2.MediaCompanies.Length; x++)
                 {
                     dvdid.SetMediaCompany(x, dvdid2.GetMediaCompany(x));
                 }

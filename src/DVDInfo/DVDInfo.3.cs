@@ -140,8 +140,7 @@ namespace DVDInfo
                     dvdid.SetStudio(n, dvdid2.GetStudio(n));
                 }
                 step++;
-                // The number of media companies comes from the length of the Studios array.
-                for (int companyIndex = 1; companyIndex <= dvdid2.Studios.Length; companyIndex++)
+                for (int companyIndex = 1; companyIndex <= dvdid2.MediaCompanies.Length; companyIndex++)
                 {
                     dvdid.SetMediaCompany(companyIndex, dvdid2.GetMediaCompany(companyIndex));
                 }

@@ -686,10 +686,10 @@ public partial class DVDInfo : Form
             myMSG("Profile ID is blank.", "Warning", false);
             return;
         }
-        // The profile key is the UPC followed by a dot and a numeric locality, for example
-        // "012345678901.0" when the locality does not parse as a number.
+        // The profile key is the UPC followed by a dot and the chosen locality, for example
+        // "012345678901.2"; a locality not in the host's list counts as 0.
         int result = DVDProAPI.GetConstantByDescription(9, (string)combolocality.SelectedItem ?? "");
-        if (!int.TryParse(newDVD.Locality, out result))
+        if (result < 0)
             result = 0;
         DVDProAPI.DVDByProfileID(out var dvd, $"{upcean.Text}.{result}", -1, -1);
         if (dvd != null && dvd.GetProfileID() != null)

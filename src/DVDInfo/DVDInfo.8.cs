@@ -71,8 +71,8 @@ namespace DVDInfo
 			// The sort title always equals the title. No article handling is done here.
 			newDVD.SortTitle = newDVD.Title;
 
-			// The text must contain a colon, or s1[1] throws IndexOutOfRangeException. A part that
-			// is not a number adds nothing. Before the last check, "1:45" gives 60 + 45 = 105.
+			// The text must hold two colons (hh:mm:ss), or s1[2] throws IndexOutOfRangeException. A
+			// part that is not a number adds nothing. "01:45:30" gives 60 + 45, rounded up to 106.
 			string[] s1 = runningtime.Text.Split(':');
 			int prl = 0;
 			int tmp = 0;
@@ -84,7 +84,7 @@ namespace DVDInfo
 			{
 				prl = prl + tmp;
 			}
-			if (int.TryParse(s1[1], out tmp))
+			if (int.TryParse(s1[2], out tmp))
 			{
 				if (tmp > 29)
 					prl++;
@@ -211,7 +211,7 @@ namespace DVDInfo
 			regions.Add (cb_regions_2.Checked ? "2" : "");
 			regions.Add (cb_regions_3.Checked ? "3" : "");
 			regions.Add (cb_regions_4.Checked ? "4" : "");
-			regions.Add (cb_regions_6.Checked ? "5" : "");
+			regions.Add (cb_regions_5.Checked ? "5" : "");
 			regions.Add (cb_regions_6.Checked ? "6" : "");
 			newDVD.Regions = new string[regions.Count];
 			regions.CopyTo(newDVD.Regions, 0);
@@ -313,7 +313,7 @@ namespace DVDInfo
 				myMSG("Profile ID is blank.", "Warning", false);
 			} else {
 				var lc = DVDProAPI.GetConstantByDescription(9, (string) combolocality.SelectedItem ?? "");
-				if (! int.TryParse(newDVD.Locality, out lc)) lc = 0;
+				if (lc < 0) lc = 0;
 				Invelos.DVDProfilerPlugin.IDVDInfo di;
 				// The profile ID is the UPC plus ".locality" unless the locality is 0. The form is
 				// built only if such a profile already exists.
@@ -361,7 +361,7 @@ namespace DVDInfo
 			{
 				Clipboard.Clear();
 				// The runtime in minutes goes to the clipboard for pasting into the edit dialog.
-				// It is parsed the same way as in BuildDVD and has the same colon requirement.
+				// It is parsed the same way as in BuildDVD and has the same two-colon requirement.
 				string[] s1 = runningtime.Text.Split(':');
 				int prl = 0;
 				int tmp = 0;
@@ -373,7 +373,7 @@ namespace DVDInfo
 				{
 					prl = prl + tmp;
 				}
-				if (int.TryParse(s1[1], out tmp))
+				if (int.TryParse(s1[2], out tmp))
 				{
 					if (tmp > 29)
 						prl++;
@@ -421,7 +421,7 @@ namespace DVDInfo
 					xmlBuffer = xmlBuffer + "     <BluRay>" + newDVD.MediaTypes.MediaTypeBluRay + "</BluRay>" + "\r\n";
 					xmlBuffer = xmlBuffer + "    </MediaTypes>" + "\r\n";
 					xmlBuffer = xmlBuffer + "   <UPC>" + newDVD.UPC + "</UPC>" + "\r\n";
-					xmlBuffer = xmlBuffer + "   <CollectionType>" + combo_collectionType.Items[newDVD.GetCollectionType()] + "</CollectionType>" + "\r\n";
+					xmlBuffer = xmlBuffer + "   <CollectionType>" + combo_collectionType.Items[newDVD.GetCollectionType() - 1] + "</CollectionType>" + "\r\n";
 					xmlBuffer = xmlBuffer + "   <Title>" + newDVD.Title + "</Title>" + "\r\n";
 					xmlBuffer = xmlBuffer + "   <Released>" + newDVD.ReleaseDate + "</Released>" + "\r\n";
 					xmlBuffer = xmlBuffer + "   <RunningTime>" + newDVD.RunTime + "</RunningTime>" + "\r\n";
@@ -437,7 +437,7 @@ namespace DVDInfo
 					for (int i = 0; i <= newDVD.Regions.Length - 1; i++)
 					{
 						if (newDVD.Regions[i] != "")
-							xmlBuffer = xmlBuffer + "       <Region>" + i + "</Region>" + "\r\n";
+							xmlBuffer = xmlBuffer + "       <Region>" + newDVD.Regions[i] + "</Region>" + "\r\n";
 					}
 					if (newDVD.RegionA)
 						xmlBuffer = xmlBuffer + "       <Region>A</Region>" + "\r\n";
