@@ -64,6 +64,8 @@ namespace Tests
             Ui.Get<ComboBox>(form, "combo_layers").SelectedItem = "DL";
             Ui.Get<ComboBox>(form, "combo_collectionType").SelectedItem = "Ordered";
             Ui.Get<ComboBox>(form, "combolocality").SelectedItem = locality;
+            // Rows with the scan's values. Not cloned from row 0 as the scan does: Mono's cell
+            // indexer inserts instead of replacing, so in plugin mode row 0 holds six cells.
             DataGridView audio = Ui.Get<DataGridView>(form, "audio");
             audio.Rows.Add("English", "Dolby Digital", "5.1");
             audio.Rows.Add("French", "DTS", "2-Channel Stereo");
