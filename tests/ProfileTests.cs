@@ -225,9 +225,9 @@ namespace Tests
                 using (Window form = Open())
                 {
                     Set(form, "upcean", "222222222222");
-                    Set(form, "runningtime", "01:45:40");
+                    Set(form, "runningtime", "01:20:40");
                     Ui.Click(form, "menuItem5_Click");
-                    Assert.Equal("106", Clipboard.GetText());
+                    Assert.Equal("81", Clipboard.GetText());
                     form.Close();
                 }
                 Assert.Equal(ok ? "222222222222" : "111111111111", api.GetDisplayedDVD().GetProfileID());
