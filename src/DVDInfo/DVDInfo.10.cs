@@ -123,7 +123,10 @@ namespace DVDInfo
             {
 
                 case ".NET":
-                    ptCurrent = new Point(e.X, e.Y);
+                    // The drained position is the video's, shifted into form coordinates as
+                    // MyMouseDown shifts the start point.
+                    ptCurrent = new Point(e.X + groupBox2.Location.X + groupBox8.Location.X + pictureBox1.Location.X,
+                        e.Y + groupBox2.Location.Y + groupBox8.Location.Y + pictureBox1.Location.Y);
                     if (playState == PlayState.Paused && !(dvdCtrl == null))
                     {
                     }

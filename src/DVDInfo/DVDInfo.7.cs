@@ -150,13 +150,14 @@ public partial class DVDInfo : Form
             return;
         }
         // P is handled before the Init check so playback can start from the initial state; every
-        // other key needs a loaded disc.
+        // other key needs a loaded disc in the DirectShow player (the media player keeps no
+        // playState).
         if (e.KeyCode == Keys.P)
         {
             menuPbackPlay_Click(null, null);
             return;
         }
-        if (playState == PlayState.Init)
+        if (playState == PlayState.Init && whichPlayer == ".NET")
         {
             return;
         }
