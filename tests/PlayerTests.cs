@@ -385,16 +385,13 @@ namespace Tests
         }
 
         // The image that the print-screen key puts on the clipboard while the video is full
-        // screen is saved in the format its extension names. Mono's X11 clipboard hands no image
-        // back (Clipboard.GetImage gives null), so the three formats cannot be saved here.
-        [Theory]
-        [InlineData(".bmp", "42-4D", Skip = "Mono's X11 clipboard gives no image back")]
-        [InlineData(".jpg", "FF-D8", Skip = "Mono's X11 clipboard gives no image back")]
-        [InlineData(".png", "89-50", Skip = "Mono's X11 clipboard gives no image back")]
-        [InlineData(".gif", null)]
-        public void ScenePhotoSavesTheClipboardImageInTheFormatOfItsExtension(string extension, string signature)
+        // screen waits for a file name, and another extension than .bmp, .jpg or .png writes
+        // nothing. Mono's X11 clipboard hands no image back (Clipboard.GetImage gives null), so
+        // the three formats themselves cannot be saved here.
+        [Fact]
+        public void ScenePhotoWaitsForTheClipboardImageAndWritesNothingForAnotherExtension()
         {
-            string file = Path.Combine(Path.GetTempPath(), "scene" + Guid.NewGuid().ToString("N") + extension);
+            string file = Path.Combine(Path.GetTempPath(), "scene" + Guid.NewGuid().ToString("N") + ".gif");
             WithWindow("DVD", form =>
             {
                 Click(form, "menuPbackPlay_Click");
@@ -411,21 +408,7 @@ namespace Tests
                 Assert.False(form.axWindowsMediaPlayer1.fullScreen);
                 Assert.Equal(file, Ui.Get<SaveFileDialog>(form, "saveFileDialog1").FileName);
             });
-            try
-            {
-                if (signature == null)
-                {
-                    Assert.False(File.Exists(file));
-                }
-                else
-                {
-                    Assert.Equal(signature, BitConverter.ToString(File.ReadAllBytes(file), 0, 2));
-                }
-            }
-            finally
-            {
-                File.Delete(file);
-            }
+            Assert.False(File.Exists(file));
         }
     }
 }
