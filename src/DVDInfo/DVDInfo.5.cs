@@ -194,7 +194,8 @@ namespace DVDInfo
                             i = strAll.IndexOf("title.directorschatfeature=");
                             if (i >= 0)
                             {
-                                temp = strAll.Substring(i);
+                                // The value follows the key, up to the end of its line.
+                                temp = strAll.Substring(i + "title.directorschatfeature=".Length).Split('\n')[0];
                                 if (Int32.TryParse(temp, out result))
                                 {
                                     if (result != -1)
@@ -204,7 +205,7 @@ namespace DVDInfo
                             i = strAll.IndexOf("title.directorschattrailers=");
                             if (i >= 0)
                             {
-                                temp = strAll.Substring(i, 2);
+                                temp = strAll.Substring(i + "title.directorschattrailers=".Length).Split('\n')[0];
                                 if (Int32.TryParse(temp, out result))
                                 {
                                     if (result != -1)
@@ -379,7 +380,8 @@ namespace DVDInfo
         #region ClearFeatures
         /// <summary>
         /// Resets the video and feature flags that the runtime pass accumulates into, and empties
-        /// the free-text feature list.
+        /// the free-text feature list. BD-Live and commentary are kept: on a Blu-ray they come from
+        /// the disc's files, read before the runtime pass.
         /// </summary>
         private void ClearFeatures(ref DiscInfo discinfo)
         {
@@ -391,7 +393,6 @@ namespace DVDInfo
             discinfo.video.Dim3DAnaglyph = false;
             discinfo.video.Dim3DBluRay = false;
             discinfo.video.Dim2D = false;
-            discinfo.features.FEATURE_BDLive = false;
             discinfo.features.FEATURE_Bloopers = false;
             discinfo.features.FEATURE_Bloopers = false;
             discinfo.features.FEATURE_Bloopers = false;
@@ -400,7 +401,6 @@ namespace DVDInfo
             discinfo.features.FEATURE_BonusTrailers = false;
             discinfo.features.FEATURE_ClosedCaptioned = false;
             discinfo.features.FEATURE_ClosedCaptioned = false;
-            discinfo.features.FEATURE_Commentary = false;
             discinfo.features.FEATURE_DeletedScenes = false;
             discinfo.features.FEATURE_Documentary = false;
             discinfo.features.FEATURE_Interviews = false;

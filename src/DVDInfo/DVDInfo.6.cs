@@ -100,10 +100,10 @@ namespace DVDInfo
                 DataGridViewComboBoxCell cell = new DataGridViewComboBoxCell();
                 if (!(str2 == "none" || this.LangFind(str2)))
                 {
-                    // New rows are cloned from row 0, which survives Rows.Clear while the grid
-                    // keeps its new-row placeholder. The row is added before its cell is
-                    // replaced: Mono's grid refuses a row holding a cell that no column owns.
-                    DataGridViewRow dataGridViewRow = this.subtitles.Rows[this.subtitles.Rows.Add((DataGridViewRow)this.subtitles.Rows[0].Clone())];
+                    // A new row is added from the columns before its cell is replaced: Mono's grid
+                    // refuses a row holding a cell that no column owns, and its cell setter
+                    // inserts, so a cloned row that was already filled has too many cells.
+                    DataGridViewRow dataGridViewRow = this.subtitles.Rows[this.subtitles.Rows.Add()];
                     cell = new DataGridViewComboBoxCell();
                     cell.DataSource = this.subtitlelist;
                     cell.Value = str2;
@@ -192,7 +192,7 @@ namespace DVDInfo
                             putLog("Error entering Audio data -" + country + ":" +  format  + ":" +  channel);
                         else
                         {
-                            DataGridViewRow dataGridViewRow = this.audio.Rows[this.audio.Rows.Add((DataGridViewRow)this.audio.Rows[0].Clone())];
+                            DataGridViewRow dataGridViewRow = this.audio.Rows[this.audio.Rows.Add()];
                             cell1 = new DataGridViewComboBoxCell();
                             cell1.DataSource = this.contlist;
                             cell1.Value = country;

@@ -479,7 +479,8 @@ namespace DVDInfo
                     };
 
                 ListViewItem lvi2 = new ListViewItem(lviSub, 0);
-                this.listViewStreamFiles.Items.Add(lvi2);
+                // The row is not added: the clip list shows the selected playlist, which
+                // LoadPlaylist fills.
 
                 if (clip.FileSize > maxClipSize)
                 {
