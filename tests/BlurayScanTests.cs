@@ -135,6 +135,34 @@ namespace Tests
         }
 
         [Fact]
+        public void BdInfoScanOnItsWorkerReportsProgressAndItsError()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "nobdmv-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                Ui.Run(() =>
+                {
+                    using (Window form = Open(null))
+                    {
+                        ProgressBar progress = Ui.Get<ProgressBar>(form, "progressBar1");
+                        Ui.Call(form, "InitBDROM", Drive("BLURAY") + "BDMV\\");
+                        // The file scan fills the second third of the bar.
+                        Assert.Equal(66, progress.Value);
+                        Assert.Equal(new[] { "BDInfo Error: Unable to locate BDMV directory. OK " },
+                            Ui.Answering(DialogResult.OK, () => Ui.Call(form, "InitBDROM", folder + "/BDMV\\")));
+                        Assert.Empty(Rows(form, "listViewPlaylistFiles"));
+                        form.Close();
+                    }
+                });
+            }
+            finally
+            {
+                Directory.Delete(folder);
+            }
+        }
+
+        [Fact]
         public void ComparePlaylistFilesPutsLongerFirstThenNameThenNull()
         {
             TSPlaylistFile[] files = { Playlist("00003.MPLS", 300), null, Playlist("00002.MPLS", 600), Playlist("00001.MPLS", 600) };
