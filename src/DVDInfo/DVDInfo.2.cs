@@ -189,7 +189,9 @@ namespace DVDInfo
                     // order.
                     contlist.Sort();
                     tmpBoxCell.DataSource = contlist;
-                    this.audio.Rows[0].Cells["country"] = tmpBoxCell;
+                    // Row 0's cells take the lists in place: Mono's Cells[...] setter inserts a
+                    // cell instead of replacing one.
+                    ((DataGridViewComboBoxCell)this.audio.Rows[0].Cells["country"]).DataSource = tmpBoxCell.DataSource;
                     tmpBoxCell = new DataGridViewComboBoxCell();
                     formatlist = new ArrayList();
                     for (int id = 0; id <= 50; id++)
@@ -201,7 +203,7 @@ namespace DVDInfo
                         }
                     }
                     tmpBoxCell.DataSource = formatlist;
-                    this.audio.Rows[0].Cells["format"] = tmpBoxCell;
+                    ((DataGridViewComboBoxCell)this.audio.Rows[0].Cells["format"]).DataSource = tmpBoxCell.DataSource;
                     tmpBoxCell = new DataGridViewComboBoxCell();
                     channellist = new ArrayList();
                     for (int id = 0; id <= 20; id++)
@@ -213,7 +215,7 @@ namespace DVDInfo
                         }
                     }
                     tmpBoxCell.DataSource = channellist;
-                    this.audio.Rows[0].Cells["channels"] = tmpBoxCell;
+                    ((DataGridViewComboBoxCell)this.audio.Rows[0].Cells["channels"]).DataSource = tmpBoxCell.DataSource;
                     countrylist = new ArrayList();
                     for (int i = 0; i <= 80; i++)
                     {
@@ -234,7 +236,7 @@ namespace DVDInfo
                     subtitlelist.AddRange(((DataGridViewComboBoxCell)this.subtitles.Rows[0].Cells[0]).Items);
                     subtitlelist.Sort();
                     tmpBoxCell.DataSource = subtitlelist;
-                    this.subtitles.Rows[0].Cells[0] = tmpBoxCell;
+                    ((DataGridViewComboBoxCell)this.subtitles.Rows[0].Cells[0]).DataSource = tmpBoxCell.DataSource;
                 }
                 IDVDInfo dvdid = DVDProAPI.GetDisplayedDVD();
                 string tmpString = "";

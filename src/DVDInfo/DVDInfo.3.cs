@@ -393,19 +393,19 @@ namespace DVDInfo
                         this.layers = Layers.UnknownLayers;
                         this.discinfo.Layers = "Unknown";
                     }
-                    else if (drive.TotalSize > 4700372992L)
+                    else if (drive.TotalSize > 4707319808L)
                     {
                         this.richTextBox1.Text = this.richTextBox1.Text + "Disc is DL ";
                         this.layers = Layers.DualLayer;
                         this.discinfo.Layers = "DL";
                     }
-                    else if (drive.TotalSize <= 4707319808L)
+                    else if (drive.TotalSize <= 4700372992L)
                     {
                         this.richTextBox1.Text = this.richTextBox1.Text + "Disc is SL ";
                         this.layers = Layers.SingleLayer;
                         this.discinfo.Layers = "SL";
                     }
-                    else if ((drive.TotalSize > 4707319808L) & (drive.TotalSize < 4700372992L))
+                    else if ((drive.TotalSize > 4700372992L) & (drive.TotalSize <= 4707319808L))
                     {
                         this.richTextBox1.Text = this.richTextBox1.Text + "Disc is DL if +R, otherwise SL ";
                         this.layers = Layers.UnknownLayers;

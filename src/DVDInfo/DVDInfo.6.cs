@@ -101,13 +101,13 @@ namespace DVDInfo
                 if (!(str2 == "none" || this.LangFind(str2)))
                 {
                     // New rows are cloned from row 0, which survives Rows.Clear while the grid
-                    // keeps its new-row placeholder. The row is added before its cell is
-                    // replaced: Mono's grid refuses a row holding a cell that no column owns.
-                    DataGridViewRow dataGridViewRow = this.subtitles.Rows[this.subtitles.Rows.Add((DataGridViewRow)this.subtitles.Rows[0].Clone())];
-                    cell = new DataGridViewComboBoxCell();
+                    // keeps its new-row placeholder. The cloned cell is filled in place: Mono's
+                    // Cells[i] setter inserts a cell instead of replacing one.
+                    DataGridViewRow dataGridViewRow = (DataGridViewRow)this.subtitles.Rows[0].Clone();
+                    cell = (DataGridViewComboBoxCell)dataGridViewRow.Cells[0];
                     cell.DataSource = this.subtitlelist;
                     cell.Value = str2;
-                    dataGridViewRow.Cells[0] = cell;
+                    this.subtitles.Rows.Add(dataGridViewRow);
                 }
             }
             audio.Rows.Clear();
@@ -192,19 +192,17 @@ namespace DVDInfo
                             putLog("Error entering Audio data -" + country + ":" +  format  + ":" +  channel);
                         else
                         {
-                            DataGridViewRow dataGridViewRow = this.audio.Rows[this.audio.Rows.Add((DataGridViewRow)this.audio.Rows[0].Clone())];
-                            cell1 = new DataGridViewComboBoxCell();
+                            DataGridViewRow dataGridViewRow = (DataGridViewRow)this.audio.Rows[0].Clone();
+                            cell1 = (DataGridViewComboBoxCell)dataGridViewRow.Cells[0];
                             cell1.DataSource = this.contlist;
                             cell1.Value = country;
-                            dataGridViewRow.Cells[0] = cell1;
-                            cell1 = new DataGridViewComboBoxCell();
+                            cell1 = (DataGridViewComboBoxCell)dataGridViewRow.Cells[1];
                             cell1.DataSource = this.formatlist;
                             cell1.Value = format;
-                            dataGridViewRow.Cells[1] = cell1;
-                            cell1 = new DataGridViewComboBoxCell();
+                            cell1 = (DataGridViewComboBoxCell)dataGridViewRow.Cells[2];
                             cell1.DataSource = this.channellist;
                             cell1.Value = channel;
-                            dataGridViewRow.Cells[2] = cell1;
+                            this.audio.Rows.Add(dataGridViewRow);
                         }
                     }
                 }

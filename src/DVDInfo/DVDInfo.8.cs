@@ -71,8 +71,8 @@ namespace DVDInfo
 			// The sort title always equals the title. No article handling is done here.
 			newDVD.SortTitle = newDVD.Title;
 
-			// The text must contain a colon, or s1[1] throws IndexOutOfRangeException. A part that
-			// is not a number adds nothing. Before the last check, "1:45" gives 60 + 45 = 105.
+			// The text must contain two colons, or s1[2] throws IndexOutOfRangeException. A part that
+			// is not a number adds nothing. "1:45:30" gives 60 + 45, and 30 seconds round up: 106.
 			string[] s1 = runningtime.Text.Split(':');
 			int prl = 0;
 			int tmp = 0;
@@ -84,7 +84,7 @@ namespace DVDInfo
 			{
 				prl = prl + tmp;
 			}
-			if (int.TryParse(s1[1], out tmp))
+			if (int.TryParse(s1[2], out tmp))
 			{
 				if (tmp > 29)
 					prl++;
@@ -373,7 +373,7 @@ namespace DVDInfo
 				{
 					prl = prl + tmp;
 				}
-				if (int.TryParse(s1[1], out tmp))
+				if (int.TryParse(s1[2], out tmp))
 				{
 					if (tmp > 29)
 						prl++;
