@@ -100,14 +100,14 @@ namespace DVDInfo
                 DataGridViewComboBoxCell cell = new DataGridViewComboBoxCell();
                 if (!(str2 == "none" || this.LangFind(str2)))
                 {
-                    // Each new row is added first and its cell replaced after: Mono's grid
-                    // refuses a row holding a cell that no column owns, and a clone of row 0 holds
-                    // the cells that Mono's cell setter inserts rather than replaces.
-                    DataGridViewRow dataGridViewRow = this.subtitles.Rows[this.subtitles.Rows.Add()];
-                    cell = new DataGridViewComboBoxCell();
+                    // New rows are cloned from row 0, which survives Rows.Clear while the grid
+                    // keeps its new-row placeholder. The cloned cell is filled in place: Mono's
+                    // Cells[i] setter inserts a cell instead of replacing one.
+                    DataGridViewRow dataGridViewRow = (DataGridViewRow)this.subtitles.Rows[0].Clone();
+                    cell = (DataGridViewComboBoxCell)dataGridViewRow.Cells[0];
                     cell.DataSource = this.subtitlelist;
                     cell.Value = str2;
-                    dataGridViewRow.Cells[0] = cell;
+                    this.subtitles.Rows.Add(dataGridViewRow);
                 }
             }
             audio.Rows.Clear();
@@ -192,19 +192,17 @@ namespace DVDInfo
                             putLog("Error entering Audio data -" + country + ":" +  format  + ":" +  channel);
                         else
                         {
-                            DataGridViewRow dataGridViewRow = this.audio.Rows[this.audio.Rows.Add()];
-                            cell1 = new DataGridViewComboBoxCell();
+                            DataGridViewRow dataGridViewRow = (DataGridViewRow)this.audio.Rows[0].Clone();
+                            cell1 = (DataGridViewComboBoxCell)dataGridViewRow.Cells[0];
                             cell1.DataSource = this.contlist;
                             cell1.Value = country;
-                            dataGridViewRow.Cells[0] = cell1;
-                            cell1 = new DataGridViewComboBoxCell();
+                            cell1 = (DataGridViewComboBoxCell)dataGridViewRow.Cells[1];
                             cell1.DataSource = this.formatlist;
                             cell1.Value = format;
-                            dataGridViewRow.Cells[1] = cell1;
-                            cell1 = new DataGridViewComboBoxCell();
+                            cell1 = (DataGridViewComboBoxCell)dataGridViewRow.Cells[2];
                             cell1.DataSource = this.channellist;
                             cell1.Value = channel;
-                            dataGridViewRow.Cells[2] = cell1;
+                            this.audio.Rows.Add(dataGridViewRow);
                         }
                     }
                 }
