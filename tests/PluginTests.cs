@@ -14,8 +14,19 @@ namespace Tests
     /// The plug-in start: the host loads AlreTro.AlreTro, chooses its menu entry and the window
     /// opens in plugin mode with the host's lists.
     /// </summary>
-    public class PluginTests
+    public class PluginTests : IDisposable
     {
+        /// <summary>
+        /// Leaves no host behind: a window opened later on its own would otherwise take the
+        /// database for a shared one.
+        /// </summary>
+        public void Dispose()
+        {
+            AlreTro.AlreTro.clientofShared = false;
+            AlreTro.AlreTro.DVDProfilerAPI = null;
+            global::DVDInfo.DVDInfo.DVDProAPI = null;
+        }
+
         private static HostAPI NewHost(params string[] args)
         {
             HostProgram.InstallLocalities(Path.GetDirectoryName(typeof(HostAPI).Assembly.Location));

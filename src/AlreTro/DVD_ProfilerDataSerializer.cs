@@ -351,7 +351,7 @@ public partial class Localities {
                 {
                     if (loc.Ratings[j].Description.Equals(ratingSystem))
                     {
-                        Boolean adultExists = true;
+                        Boolean adultExists = false;
 
                         ratings.Add("Missing");
                         ratings.Add("NR");
@@ -387,7 +387,7 @@ public partial class Localities {
                 {
                     if (loc.Ratings[j].Description.Equals(ratingSystem))
                     {
-                        Boolean adultExists = true;                        
+                        Boolean adultExists = false;                        
                         returnRatings = new LocalitiesLocalityRatingsRating[loc.Ratings[j].Rating.Length + 1];
                         for (int k = 0; k < loc.Ratings[j].Rating.Length; k++)
                         {                            
