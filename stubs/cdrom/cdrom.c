@@ -111,57 +111,23 @@ static int rewritten_table(const char *path, int field)
     return fd;
 }
 
-int open(const char *path, int flags, ...)
-{
-    static int (*real)(const char *, int, ...);
-    if (!real)
-        real = dlsym(RTLD_NEXT, "open");
-    mode_t mode = 0;
-    if (flags & (O_CREAT | O_TMPFILE))
-    {
-        va_list ap;
-        va_start(ap, flags);
-        mode = va_arg(ap, mode_t);
-        va_end(ap);
+// The mode that open and openat take only with O_CREAT or O_TMPFILE.
+#define MODE_ARG(flags) \
+    mode_t mode = 0; \
+    if (flags & (O_CREAT | O_TMPFILE)) \
+    { \
+        va_list ap; \
+        va_start(ap, flags); \
+        mode = va_arg(ap, mode_t); \
+        va_end(ap); \
     }
-    int field = mount_field(path);
-    if (field >= 0)
-        return rewritten_table(path, field);
-    return real(path, flags, mode);
-}
-
-int open64(const char *path, int flags, ...)
-{
-    static int (*real)(const char *, int, ...);
-    if (!real)
-        real = dlsym(RTLD_NEXT, "open64");
-    mode_t mode = 0;
-    if (flags & (O_CREAT | O_TMPFILE))
-    {
-        va_list ap;
-        va_start(ap, flags);
-        mode = va_arg(ap, mode_t);
-        va_end(ap);
-    }
-    int field = mount_field(path);
-    if (field >= 0)
-        return rewritten_table(path, field);
-    return real(path, flags, mode);
-}
 
 int openat(int dirfd, const char *path, int flags, ...)
 {
     static int (*real)(int, const char *, int, ...);
     if (!real)
         real = dlsym(RTLD_NEXT, "openat");
-    mode_t mode = 0;
-    if (flags & (O_CREAT | O_TMPFILE))
-    {
-        va_list ap;
-        va_start(ap, flags);
-        mode = va_arg(ap, mode_t);
-        va_end(ap);
-    }
+    MODE_ARG(flags)
     int field = mount_field(path);
     if (field >= 0)
         return rewritten_table(path, field);
@@ -170,15 +136,20 @@ int openat(int dirfd, const char *path, int flags, ...)
 
 int openat64(int dirfd, const char *path, int flags, ...)
 {
-    mode_t mode = 0;
-    if (flags & (O_CREAT | O_TMPFILE))
-    {
-        va_list ap;
-        va_start(ap, flags);
-        mode = va_arg(ap, mode_t);
-        va_end(ap);
-    }
+    MODE_ARG(flags)
     return openat(dirfd, path, flags, mode);
+}
+
+int open(const char *path, int flags, ...)
+{
+    MODE_ARG(flags)
+    return openat(AT_FDCWD, path, flags, mode);
+}
+
+int open64(const char *path, int flags, ...)
+{
+    MODE_ARG(flags)
+    return openat(AT_FDCWD, path, flags, mode);
 }
 
 FILE *fopen(const char *path, const char *mode)
