@@ -544,7 +544,7 @@ namespace DVDInfo
                                 if (seconds > 29)
                                     total += 1;
                             }
-                            discinfo.features.FEATURE_Trailer |= seconds >= 30 && total < 4;
+                            discinfo.features.FEATURE_Trailer |= total > 0 && total < 4;
                             discinfo.features.FEATURE_BonusTrailers |= total >= 4 && total < 15;
                             discinfo.features.FEATURE_Documentary |= total > 15;
                         }
