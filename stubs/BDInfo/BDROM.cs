@@ -93,65 +93,12 @@ namespace BDInfo
             int total = this.StreamFiles.Count + this.StreamClipFiles.Count + this.PlaylistFiles.Count;
             int done = 0;
 
-            foreach (TSStreamFile streamFile in this.StreamFiles.Values)
-            {
-                try
-                {
-                    streamFile.Scan();
-                }
-                catch (Exception ex)
-                {
-                    if (this.StreamFileScanError == null)
-                    {
-                        throw;
-                    }
-                    if (!this.StreamFileScanError(streamFile, ex))
-                    {
-                        break;
-                    }
-                }
-                Report(++done, total, streamFile);
-            }
-
-            foreach (TSStreamClipFile streamClipFile in this.StreamClipFiles.Values)
-            {
-                try
-                {
-                    streamClipFile.Scan();
-                }
-                catch (Exception ex)
-                {
-                    if (this.StreamClipFileScanError == null)
-                    {
-                        throw;
-                    }
-                    if (!this.StreamClipFileScanError(streamClipFile, ex))
-                    {
-                        break;
-                    }
-                }
-                Report(++done, total, streamClipFile);
-            }
-
-            foreach (TSPlaylistFile playlistFile in this.PlaylistFiles.Values)
-            {
-                try
-                {
-                    playlistFile.Scan(this.StreamFiles, this.StreamClipFiles);
-                }
-                catch (Exception ex)
-                {
-                    if (this.PlaylistFileScanError == null)
-                    {
-                        throw;
-                    }
-                    if (!this.PlaylistFileScanError(playlistFile, ex))
-                    {
-                        break;
-                    }
-                }
-                Report(++done, total, playlistFile);
-            }
+            ScanEach(this.StreamFiles.Values, f => f.Scan(),
+                this.StreamFileScanError == null ? null : new Func<TSStreamFile, Exception, bool>(this.StreamFileScanError), ref done, total);
+            ScanEach(this.StreamClipFiles.Values, f => f.Scan(),
+                this.StreamClipFileScanError == null ? null : new Func<TSStreamClipFile, Exception, bool>(this.StreamClipFileScanError), ref done, total);
+            ScanEach(this.PlaylistFiles.Values, f => f.Scan(this.StreamFiles, this.StreamClipFiles),
+                this.PlaylistFileScanError == null ? null : new Func<TSPlaylistFile, Exception, bool>(this.PlaylistFileScanError), ref done, total);
 
             // 50 Hz: a 25 or 50 frames per second video stream.
             this.Is50Hz = false;
@@ -165,6 +112,31 @@ namespace BDInfo
                         this.Is50Hz = true;
                     }
                 }
+            }
+        }
+
+        // Scans each file of one kind, reporting progress after each. A file that fails goes to
+        // the kind's error handler, whose false leaves the rest of that kind unread.
+        private void ScanEach<T>(IEnumerable<T> files, Action<T> scan, Func<T, Exception, bool> onError, ref int done, int total)
+        {
+            foreach (T file in files)
+            {
+                try
+                {
+                    scan(file);
+                }
+                catch (Exception ex)
+                {
+                    if (onError == null)
+                    {
+                        throw;
+                    }
+                    if (!onError(file, ex))
+                    {
+                        break;
+                    }
+                }
+                Report(++done, total, file);
             }
         }
 
