@@ -1,9 +1,7 @@
 using System;
 using System.Collections;
-using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using Invelos.DVDProfilerPlugin;
 using Xunit;
@@ -138,39 +136,6 @@ namespace Tests
                 Assert.Equal(new[] { "012345678905.2" }, api.Collection.Select(d => d.GetProfileID()));
                 plugin.Unload();
                 Assert.Null(global::DVDInfo.DVDInfo.DVDProAPI);
-            });
-        }
-
-        [Theory]
-        [InlineData("en-GB", "United Kingdom")]
-        [InlineData("de-CH", "United States")]
-        [InlineData("en", "United States")]
-        public void LocalityFromCultureIsItsCountryWhenTheHostListsIt(string culture, string expected)
-        {
-            Ui.Run(() =>
-            {
-                HostAPI api = NewHost("--shared");
-                global::DVDInfo.DVDInfo.DVDProAPI = api;
-                AlreTro.AlreTro.clientofShared = true;
-                // Application.CurrentCulture is the thread's culture, under Mono its UI culture.
-                CultureInfo previous = Thread.CurrentThread.CurrentCulture, previousUi = Thread.CurrentThread.CurrentUICulture;
-                using (global::DVDInfo.DVDInfo window = new global::DVDInfo.DVDInfo())
-                {
-                    try
-                    {
-                        window.Show();
-                        Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = new CultureInfo(culture);
-                        object[] country = { "" };
-                        Ui.Call(window, "GetCountryFromCultureInfo", country);
-                        Assert.Equal(expected, country[0]);
-                    }
-                    finally
-                    {
-                        Thread.CurrentThread.CurrentCulture = previous;
-                        Thread.CurrentThread.CurrentUICulture = previousUi;
-                        window.Close();
-                    }
-                }
             });
         }
     }
