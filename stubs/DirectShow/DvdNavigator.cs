@@ -200,25 +200,18 @@ namespace DirectShowLib.Dvd
         public int PlayNextChapter(DvdCmdFlags dwFlags, out IDvdCmd ppCmd)
         {
             ppCmd = null;
-            if (this.disc == null)
-            {
-                return HResult.E_UNEXPECTED;
-            }
-            if (this.domain != DvdDomain.Title)
-            {
-                return HResult.VFW_E_DVD_INVALIDDOMAIN;
-            }
-            if (this.chapter + 1 > this.disc.Titles[this.title - 1].Chapters)
-            {
-                return HResult.E_INVALIDARG;
-            }
-            this.Go(this.title, this.chapter + 1);
-            return HResult.S_OK;
+            return this.StepChapter(1);
         }
 
         public int PlayPrevChapter(DvdCmdFlags dwFlags, out IDvdCmd ppCmd)
         {
             ppCmd = null;
+            return this.StepChapter(-1);
+        }
+
+        // Moves by chapters within the current title, failing past either end.
+        private int StepChapter(int by)
+        {
             if (this.disc == null)
             {
                 return HResult.E_UNEXPECTED;
@@ -227,11 +220,11 @@ namespace DirectShowLib.Dvd
             {
                 return HResult.VFW_E_DVD_INVALIDDOMAIN;
             }
-            if (this.chapter - 1 < 1)
+            if (this.chapter + by < 1 || this.chapter + by > this.disc.Titles[this.title - 1].Chapters)
             {
                 return HResult.E_INVALIDARG;
             }
-            this.Go(this.title, this.chapter - 1);
+            this.Go(this.title, this.chapter + by);
             return HResult.S_OK;
         }
 
