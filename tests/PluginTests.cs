@@ -27,7 +27,7 @@ namespace Tests
 
         private static HostAPI NewHost(params string[] args)
         {
-            HostProgram.InstallLocalities(Path.GetDirectoryName(typeof(HostAPI).Assembly.Location));
+            HostProgram.InstallLocalities(AppDomain.CurrentDomain.BaseDirectory);
             AlreTro.DVDProfilerData.ResetData();
             global::DVDInfo.DVDInfo.DVDProAPI = null;
             AlreTro.AlreTro.DVDProfilerAPI = null;

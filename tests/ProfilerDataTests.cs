@@ -1,5 +1,5 @@
+using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using AlreTro;
 using Invelos.DVDProfilerPlugin;
@@ -15,7 +15,7 @@ namespace Tests
     {
         private static HostAPI ReadFresh(HostAPI api)
         {
-            HostProgram.InstallLocalities(Path.GetDirectoryName(typeof(HostAPI).Assembly.Location));
+            HostProgram.InstallLocalities(AppDomain.CurrentDomain.BaseDirectory);
             DVDProfilerData.ResetData();
             DVDProfilerData.ReadData(api);
             return api;
