@@ -27,6 +27,8 @@ namespace Tests
 
         private static Form Open(bool plugin)
         {
+            if (plugin)
+                Invelos.DVDProfilerPlugin.HostProgram.InstallLocalities(AppDomain.CurrentDomain.BaseDirectory);
             Form.DVDProAPI = plugin ? new Invelos.DVDProfilerPlugin.HostAPI() : null;
             AlreTro.AlreTro.DVDProfilerAPI = Form.DVDProAPI;
             AlreTro.AlreTro.clientofShared = false;
