@@ -306,6 +306,89 @@ namespace Tests
             });
         }
 
+        private static int SelectedButton(Window form)
+        {
+            SPRMArray registers = new SPRMArray();
+            Ui.Get<IDvdInfo2>(form, "dvdInfo").GetAllSPRMs(ref registers);
+            return registers.sprms[8] >> 10;
+        }
+
+        private static string MenuMode(Window form)
+        {
+            return Ui.Get<object>(form, "menuMode").ToString();
+        }
+
+        // The caption moves with the DVD events that the window's message loop hands to WndProc;
+        // the chapter and title handlers do not write it themselves.
+        [Fact]
+        public void DirectShowCaptionFollowsChapterAndTitleThroughTheDvdEvents()
+        {
+            WithWindow("DVD", form =>
+            {
+                ToDirectShow(form);
+                Click(form, "menuPbackPlay_Click");
+                Click(form, "menuPbackNextChapt_Click");
+                Ui.Pump();
+                Assert.StartsWith("DVD Title: 1 Chapter: 2  ", Caption(form));
+                Click(form, "menuPBnextTitle_Click");
+                Ui.Pump();
+                Assert.StartsWith("DVD Title: 2 Chapter: 1  ", Caption(form));
+            });
+        }
+
+        [Fact]
+        public void DirectShowCaptionRunsWithTheTimeWhilePlayingOnly()
+        {
+            WithWindow("DVD", form =>
+            {
+                ToDirectShow(form);
+                Click(form, "menuPbackPlay_Click");
+                Assert.EndsWith("  00:00:00", Caption(form));
+                Ui.Pump(2300);
+                Assert.Matches("  00:00:0[12]$", Caption(form));
+                Click(form, "menuPbackPause_Click");
+                string paused = Caption(form);
+                Ui.Pump(1300);
+                Assert.Equal(paused, Caption(form));
+            });
+        }
+
+        // Outside a menu the arrow keys do nothing; the root menu's buttons take the arrows and
+        // Return, the title menu's a mouse click, and either leaves the menu for the title.
+        [Fact]
+        public void MenuButtonsTakeTheArrowKeysReturnAndTheMouseOnlyInAMenu()
+        {
+            WithWindow("DVD", form =>
+            {
+                ToDirectShow(form);
+                Key(form, Keys.P);
+                Key(form, Keys.Down);
+                Ui.Pump();
+                Assert.Equal("No", MenuMode(form));
+                Key(form, Keys.Home);
+                Ui.Pump();
+                Assert.Equal("Buttons", MenuMode(form));
+                Key(form, Keys.Down);
+                Key(form, Keys.Right);
+                Key(form, Keys.Up);
+                Assert.Equal(2, SelectedButton(form));
+                Key(form, Keys.Return);
+                Ui.Pump();
+                Assert.Equal("No", MenuMode(form));
+                Key(form, Keys.Down);
+                Assert.Equal(2, SelectedButton(form));
+                Key(form, Keys.M);
+                Ui.Pump();
+                Ui.Call(form, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 40, 30, 0));
+                Assert.Equal("Buttons", MenuMode(form));
+                Ui.Call(form, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 40, 30, 0));
+                Ui.Pump();
+                Assert.Equal("No", MenuMode(form));
+                Assert.StartsWith("DVD Title: 1 Chapter: 1  ", Caption(form));
+                Assert.Empty(Messages());
+            });
+        }
+
         [Fact]
         public void KeysPlayPauseAndStopTheMediaPlayer()
         {

@@ -1,6 +1,6 @@
 // Stand-in for the DirectShow DVD navigator (IDvdControl2, IDvdInfo2): it decodes nothing, but
-// answers from the disc's IFO files and keeps the playback state (domain, title, chapter, angle,
-// time, menu button).
+// answers from the disc's IFO files, keeps the playback state (domain, title, chapter, angle,
+// time, menu button) and reports its changes as DVD events.
 using System;
 using System.Diagnostics;
 using System.Drawing;
@@ -21,6 +21,12 @@ namespace DirectShowLib.Dvd
         private int angle;
         private int button;
         private bool resetOnStop = true;
+
+        // Set by the HmsfTimeCodeEvents option: the graph then sends the time while it runs.
+        internal bool HmsfTimeEvents;
+
+        // The DVD events that the navigator's changes cause (code, p1, p2), queued by the graph.
+        internal event Action<EventCode, int, int> Changed;
 
         // The time counts from the start of the current chapter: without the program chains the
         // chapters' start times are not known. The clock runs while the graph runs.
@@ -48,7 +54,7 @@ namespace DirectShowLib.Dvd
             this.clock.Stop();
             if (this.resetOnStop)
             {
-                this.domain = DvdDomain.Stop;
+                this.Enter(DvdDomain.Stop);
                 this.title = 0;
                 this.chapter = 0;
                 this.angle = 0;
@@ -69,19 +75,54 @@ namespace DirectShowLib.Dvd
         {
             if (this.disc != null && this.domain == DvdDomain.Stop && this.disc.Titles.Length > 0)
             {
+                this.Enter(DvdDomain.FirstPlay);
                 this.Go(1, 1);
+            }
+        }
+
+        private void Report(EventCode code, int p1, int p2)
+        {
+            if (this.Changed != null)
+            {
+                this.Changed(code, p1, p2);
+            }
+        }
+
+        // Moves to a domain and reports it; a menu shown reports its buttons (those of the IFO's
+        // menus are not read: as many as a menu may hold), a menu left reports none.
+        private void Enter(DvdDomain newDomain)
+        {
+            bool wasMenu = this.InMenu();
+            if (newDomain != this.domain)
+            {
+                this.domain = newDomain;
+                this.Report(EventCode.DvdDomainChange, (int)newDomain, 0);
+            }
+            if (this.InMenu())
+            {
+                this.Report(EventCode.DvdButtonChange, MaxButtons, this.button);
+            }
+            else if (wasMenu)
+            {
+                this.Report(EventCode.DvdButtonChange, 0, 0);
             }
         }
 
         private void Go(int newTitle, int newChapter)
         {
-            if (newTitle != this.title)
+            bool titleChange = newTitle != this.title;
+            if (titleChange)
             {
                 this.angle = 1;
             }
-            this.domain = DvdDomain.Title;
+            this.Enter(DvdDomain.Title);
             this.title = newTitle;
             this.chapter = newChapter;
+            if (titleChange)
+            {
+                this.Report(EventCode.DvdTitleChange, newTitle, 0);
+            }
+            this.Report(EventCode.DvdChapterStart, newChapter, 0);
             this.baseTime = TimeSpan.Zero;
             if (this.clock.IsRunning)
             {
@@ -134,7 +175,7 @@ namespace DirectShowLib.Dvd
                 return HResult.S_OK;
             }
             this.disc = DvdDisc.Open(folder);
-            this.domain = DvdDomain.Stop;
+            this.Enter(DvdDomain.Stop);
             this.title = 0;
             this.chapter = 0;
             this.angle = 0;
@@ -159,7 +200,7 @@ namespace DirectShowLib.Dvd
                     this.resetOnStop = fState;
                     return HResult.S_OK;
                 case DvdOptionFlag.HmsfTimeCodeEvents:
-                    // Accepted; the stand-in sends no events.
+                    this.HmsfTimeEvents = fState;
                     return HResult.S_OK;
                 default:
                     return HResult.E_INVALIDARG;
@@ -241,8 +282,8 @@ namespace DirectShowLib.Dvd
             {
                 return HResult.VFW_E_DVD_INVALIDDOMAIN;
             }
-            this.domain = MenuID == DvdMenuId.Title ? DvdDomain.VideoManagerMenu : DvdDomain.VideoTitleSetMenu;
             this.button = 1;
+            this.Enter(MenuID == DvdMenuId.Title ? DvdDomain.VideoManagerMenu : DvdDomain.VideoTitleSetMenu);
             return HResult.S_OK;
         }
 
@@ -276,7 +317,7 @@ namespace DirectShowLib.Dvd
             {
                 return HResult.VFW_E_DVD_INVALIDDOMAIN;
             }
-            this.domain = DvdDomain.Title;
+            this.Enter(DvdDomain.Title);
             return HResult.S_OK;
         }
 
@@ -286,7 +327,7 @@ namespace DirectShowLib.Dvd
             {
                 return HResult.VFW_E_DVD_INVALIDDOMAIN;
             }
-            this.domain = DvdDomain.Title;
+            this.Enter(DvdDomain.Title);
             return HResult.S_OK;
         }
 
