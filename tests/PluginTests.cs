@@ -30,6 +30,7 @@ namespace Tests
             HostProgram.InstallLocalities(AppDomain.CurrentDomain.BaseDirectory);
             AlreTro.DVDProfilerData.ResetData();
             global::DVDInfo.DVDInfo.DVDProAPI = null;
+            global::DVDInfo.DVDInfo.newdvdid = null;
             AlreTro.AlreTro.DVDProfilerAPI = null;
             return new HostAPI(args);
         }
@@ -79,6 +80,25 @@ namespace Tests
                 System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(error).Throw();
             Assert.True(looked, "The window did not open.");
             return output.ToString();
+        }
+
+        // Started with no profile, the Profile menu opens before any UPC is typed, its box set
+        // submenu empty.
+        [Fact]
+        public void ProfileMenuOpensWithAnEmptySubmenuBeforeAnyProfileIsKnown()
+        {
+            Ui.Run(() =>
+            {
+                HostAPI api = NewHost();
+                AlreTro.AlreTro plugin = new AlreTro.AlreTro();
+                plugin.Load(api);
+                ChooseMenuEntry(api, plugin, window =>
+                {
+                    Ui.Call(window, "menuItem2_Select", window, EventArgs.Empty);
+                    Assert.Empty(Ui.Get<MenuItem>(window, "menuItem5").MenuItems);
+                });
+                plugin.Unload();
+            });
         }
 
         [Theory]

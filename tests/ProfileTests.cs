@@ -142,8 +142,9 @@ namespace Tests
             Assert.Equal("2", (string)dvd.Element("CollectionType"));
         }
 
+        // Create, then Update on the same form: the host holds each subtitle and the tag once.
         [Fact]
-        public void CreateStoresTheFormUnderUpcAndLocalityWithTheTag()
+        public void CreateStoresTheFormUnderUpcAndLocalityWithTheTagAndUpdateRepeatsNone()
         {
             Ui.Run(() =>
             {
@@ -154,6 +155,7 @@ namespace Tests
                     Fill(form, "Australia");
                     Set(form, "optionalTag", "Shelf 3");
                     Ui.Click(form, "menuItem3_Click");
+                    Ui.Answering(DialogResult.Yes, () => Ui.Click(form, "menuItem4_Click"));
                     form.Close();
                 }
                 XElement dvd = Profile(api, Upc + ".2");

@@ -363,8 +363,9 @@ namespace DVDInfo
                 // add another copy of the parent and child entries.
                 if (menuItem5.MenuItems != null) menuItem5.MenuItems.Clear();
                 // Only a box set, meaning a profile with at least one child, gets the parent entry
-                // and child entries. newdvdid must already hold the current profile here.
-                if (newdvdid.GetBoxSetContentCount() > 0)
+                // and child entries. Until a profile is known, newdvdid is null and the submenu
+                // stays empty.
+                if (newdvdid != null && newdvdid.GetBoxSetContentCount() > 0)
                 {
                     MenuItem parent = new MenuItem();
                     parent.Index = 0;

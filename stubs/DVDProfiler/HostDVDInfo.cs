@@ -78,6 +78,14 @@ namespace Invelos.DVDProfilerPlugin
             return list;
         }
 
+        // A profile holds a name in such a list at most once: adding it again changes nothing.
+        private void AddOnce(string list, string element, string name)
+        {
+            List<HostEntry> entries = this.Entries(list);
+            if (!entries.Exists(entry => (string)entry["Name"] == name))
+                entries.Add(new HostEntry(element, "Name", name));
+        }
+
         /// <summary>
         /// Stores an entry whose first attribute is "Index", replacing the one with that index
         /// and keeping the list in index order.
@@ -250,7 +258,7 @@ namespace Invelos.DVDProfilerPlugin
 
         public void AddTag(string tag)
         {
-            this.Entries("Tags").Add(new HostEntry("Tag", "Name", tag));
+            this.AddOnce("Tags", "Tag", tag);
         }
 
         // Rating
@@ -433,7 +441,7 @@ namespace Invelos.DVDProfilerPlugin
 
         public void AddSubtitle(string subtitle)
         {
-            this.Entries("Subtitles").Add(new HostEntry("Subtitle", "Name", subtitle));
+            this.AddOnce("Subtitles", "Subtitle", subtitle);
         }
 
         public void SetFeatureByID(int id, bool value)
