@@ -213,35 +213,15 @@ namespace DirectShowLib.Dvd
             public Surface()
             {
                 this.BackColor = Color.Black;
+                this.KeyDown += (sender, e) => this.Hand("OnKeyDown", e);
+                this.MouseDown += (sender, e) => this.Hand("OnMouseDown", e);
+                this.MouseMove += (sender, e) => this.Hand("OnMouseMove", e);
+                this.MouseUp += (sender, e) => this.Hand("OnMouseUp", e);
             }
 
             protected override bool IsInputKey(Keys keyData)
             {
                 return true;
-            }
-
-            protected override void OnKeyDown(KeyEventArgs e)
-            {
-                base.OnKeyDown(e);
-                this.Hand("OnKeyDown", e);
-            }
-
-            protected override void OnMouseDown(MouseEventArgs e)
-            {
-                base.OnMouseDown(e);
-                this.Hand("OnMouseDown", e);
-            }
-
-            protected override void OnMouseMove(MouseEventArgs e)
-            {
-                base.OnMouseMove(e);
-                this.Hand("OnMouseMove", e);
-            }
-
-            protected override void OnMouseUp(MouseEventArgs e)
-            {
-                base.OnMouseUp(e);
-                this.Hand("OnMouseUp", e);
             }
 
             private void Hand(string handler, EventArgs e)
