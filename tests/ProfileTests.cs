@@ -338,7 +338,7 @@ namespace Tests
             Assert.Equal(new[] { "Title", "3", "1" }, new[] { "Title", "CollectionType", "CountAs" }.Select(n => (string)stored.Element(n)));
         }
 
-        // A source with no usable locality fails at the rating lookup.
+        // A source whose locality is no number fails at the rating lookup.
         [Fact]
         public void ProfileCopyRemovesTheProfileWhenTheCopyFails()
         {
@@ -348,7 +348,7 @@ namespace Tests
                 AlreTro.DVDProfilerData.ReadData(api);
                 Window.CreateNewProfile(out IDVDInfo dvd, Upc, "Title", 0, 1);
                 long count = 0;
-                Window.ProfileCopy(ref dvd, new AlreTro.DVD { Locality = "-1", Title = "Copied" }, true, false, ref count);
+                Window.ProfileCopy(ref dvd, new AlreTro.DVD { Locality = "x", Title = "Copied" }, true, false, ref count);
                 Assert.Empty(api.Collection);
                 Assert.Equal(1, count);
             });

@@ -38,6 +38,26 @@ namespace Tests
             Assert.Equal(HostConstants.Currencies.Where(c => c != "United States (Dollar)").OrderBy(c => c, System.StringComparer.CurrentCulture), currencies);
         }
 
+        // A host with translated names has no "United States (Dollar)": the run ends with the group.
+        [Fact]
+        public void CurrencyRunOfATranslatingHostEndsWithTheGroup()
+        {
+            int dollar = Array.IndexOf(HostConstants.Currencies, "United States (Dollar)");
+            HostConstants.Currencies[dollar] = "Vereinigte Staaten (Dollar)";
+            try
+            {
+                List<string> currencies = null;
+                System.Threading.Thread read = new System.Threading.Thread(() => currencies = ReadConstants(8)) { IsBackground = true };
+                read.Start();
+                Assert.True(read.Join(TimeSpan.FromSeconds(30)), "the currency run did not end");
+                Assert.Equal(HostConstants.Currencies.OrderBy(c => c, System.StringComparer.CurrentCulture), currencies);
+            }
+            finally
+            {
+                HostConstants.Currencies[dollar] = "United States (Dollar)";
+            }
+        }
+
         [Theory]
         [InlineData(0, "Not set")]
         [InlineData(7, "")]
@@ -124,6 +144,16 @@ namespace Tests
             Assert.Equal(index, at);
         }
 
+        // Adult is age 18 both ways.
+        [Fact]
+        public void GetRatingAgeGivesTheAgeOfTheNamedRatingAndAdultIs18()
+        {
+            Data.GetRatingAge(4, "BBFC", 0, "15", out string age);
+            Assert.Equal("15", age);
+            Data.GetRatingAge(1, "Film Classification", 1, "Adult", out age);
+            Assert.Equal("18", age);
+        }
+
         [Theory]
         [InlineData("United States", "TV", true)]
         [InlineData("United States", "MPAA", false)]
@@ -138,6 +168,7 @@ namespace Tests
 
             LocalitiesLocalityRatingsRating[] list = data.GetRatingsList(locality, system);
             Assert.Equal(own, list.Take(own.Length));
+            Assert.Equal(own.Length + (adultAdded ? 1 : 0), list.Length);
             Assert.Equal(adultAdded, list.Last() != null && list.Last().Name == "Adult" && list.Last().Age == "18" && list.Last().Variant == "1");
             Assert.Empty(data.GetRatings("Nowhere", system));
             Assert.Empty(data.GetRatingsList(locality, "None"));

@@ -198,9 +198,9 @@ namespace AlreTro
                 result.Add(name);
                 // last currency is USD which is default in DPP - if other option is set, this lists will return wrong (untranslated) currency names
                 name = dvdProfilerAPI.GetDescriptionByConstant(constant, counter++, 0);
-                // The loop ends only when the host returns this exact description, and that
-                // description itself is never added to the list.
-                while (name != "United States (Dollar)")
+                // The loop ends when the host returns this exact description, which is never
+                // added to the list, or at the end of the group (null).
+                while (name != null && name != "United States (Dollar)")
                 {
                     result.Add(name);
                     name = dvdProfilerAPI.GetDescriptionByConstant(constant, counter++, 0);

@@ -212,7 +212,8 @@ public partial class Localities {
 
         if (ratingAge == 18 && ratingVariant == 1)
         {
-            ratingIndex = this.Locality[locality].Ratings[ratingSystem].Rating.Length + 2;
+            LocalitiesLocality adultLocality = this.Locality[GetLocalityIndex(locality.ToString())];
+            ratingIndex = Array.Find(adultLocality.Ratings, r => r.ID == ratingSystem.ToString()).Rating.Length + 2;
             return "Adult";
         }
 
@@ -247,7 +248,7 @@ public partial class Localities {
     /// <summary>
     /// Gets some additional information about a specified locality, rating category, rating value.
     /// </summary>
-    /// <param name="lclty">The locality ID (as a string).  The position of the locality with that ID is looked up; nothing is found if the value is not a number.</param>
+    /// <param name="lclty">The locality ID (as a string).  The position of the locality with that ID is looked up; nothing is found if the value is not a number or no locality has it.</param>
     /// <param name="system">The rating system name.</param>
     /// <param name="ratingname">The rating name.</param>
     /// <param name="age">A value which is set to the age of the rating.</param>
@@ -262,6 +263,7 @@ public partial class Localities {
         bool found = false;
         if (int.TryParse(lclty, out ircty))
         {
+            ircty = -1;
             for(int i = 0; i < this.Locality.Length; i++)
             {
                 if(this.Locality[i].ID == lclty)
@@ -270,6 +272,7 @@ public partial class Localities {
                 }
             }
 
+            if (ircty >= 0)
             foreach (LocalitiesLocalityRatings rsystemElement in this.Locality[ircty].Ratings)
             {
                 if (rsystemElement.Description != null && rsystemElement.Description == system)
@@ -304,7 +307,7 @@ public partial class Localities {
     {
         RatingAge = "";
         
-        LocalitiesLocality currentLocality = this.Locality[locality];
+        LocalitiesLocality currentLocality = this.Locality[GetLocalityIndex(locality.ToString())];
         List<String> ratings = new List<string>();
 
         if (Rating == "Missing" | Rating == "NR")
@@ -313,7 +316,7 @@ public partial class Localities {
         }else
         if (Rating == "Adult")
         {
-            RatingAge = "17";
+            RatingAge = "18";
         }else
         { 
         for (int i = 0; i < currentLocality.Ratings.Length; i++)
@@ -405,6 +408,7 @@ public partial class Localities {
                             returnRatings[returnRatings.Length - 1].Name = "Adult";
                             returnRatings[returnRatings.Length - 1].Variant = "1";
                         }
+                        else Array.Resize(ref returnRatings, returnRatings.Length - 1);
                     }
                 }
             }
