@@ -98,6 +98,14 @@ namespace Tests
             Assert.Equal(new[] { "5/6 01:59:39", "1/1 00:58:09", "0/0 00:00:00", "2/3 02:00:10" }, seen);
         }
 
+        // A cell's time bytes are BCD: each digit pair up to 59 gives its decimal value.
+        [Fact]
+        public void BcdTimeByteGivesItsDecimalValue()
+        {
+            byte[] bcd = { 0x09, 0x10, 0x19, 0x29, 0x45, 0x59 };
+            Assert.Equal(new byte[] { 9, 10, 19, 29, 45, 59 }, Array.ConvertAll(bcd, b => (byte)Ui.Call(new ParseIFO(), "priv_HexTimeToDecTime", b)));
+        }
+
         [Fact]
         public void MenuIfoAndMissingFileGiveNoChains()
         {

@@ -414,7 +414,7 @@ namespace Tests
         [InlineData("WMP", 235, 100, "2.35:1 = ( 47:20 )")]
         [InlineData(".NET", 300, 100, "2:39:1 = (160:67)")]
         [InlineData("WMP", 100, 100, null)]
-        [InlineData(".NET", 182, 100, null)]
+        [InlineData(".NET", 182, 100, "1.78:1 = ( 16:9 )")]
         public void RubberBandOnPausedVideoSnapsTheAspectRatio(string player, int width, int height, string expected)
         {
             WithWindow("DVD", form =>

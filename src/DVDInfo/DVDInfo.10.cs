@@ -65,14 +65,14 @@ namespace DVDInfo
                 // gives NaN, which matches no band.
                 double dblAspect = (double)rectTemp.Width / (double)rectTemp.Height;
                 string str = "";
-                // A 400 by 225 drag gives 1.78, the 16:9 band. Ratios at or below 1.00 and exactly
-                // 1.82 match no band and leave str empty.
+                // A 400 by 225 drag gives 1.78, the 16:9 band. Ratios at or below 1.00 match no
+                // band and leave str empty.
                 if (dblAspect > 1.00 && dblAspect <= 1.56)//4:3
                 {
                     str = "1.33:1 = ( 4:3 )";
                 }
                 else
-                    if (dblAspect > 1.56 && dblAspect < 1.82)//16:9
+                    if (dblAspect > 1.56 && dblAspect <= 1.82)//16:9
                     {
                         str = "1.78:1 = ( 16:9 )";
                     }

@@ -237,7 +237,7 @@ namespace DVDInfo
                         }
 
                         // add stuff to Special Features tree
-                        discinfo.features.FEATURE_MultiAngle = (totalangles > 0);
+                        discinfo.features.FEATURE_MultiAngle = (totalangles > 1);
                         #endregion
                         LookForFeaturesOnDisc(ref discinfo, Files, Dirs);
 
@@ -598,8 +598,8 @@ namespace DVDInfo
                     CloseInterfaces();
                     FindTitle(ref discinfo.MainTitle, drivestr);
                     FindDiscID(ref discID, drivestr);
-                    // The ID text stays empty unless the plugin-mode drive lookup succeeds. That
-                    // lookup runs only when FindDiscID left discID at -1.
+                    // The ID text is the one FindDiscID found, formatted as for a DVD, or else the
+                    // plugin-mode drive lookup's; it stays empty when neither succeeds.
                     discinfo.discID = "";
                     if (discID == -1)
                     {
@@ -615,6 +615,8 @@ namespace DVDInfo
                             }
                         }
                     }
+                    else
+                        discinfo.discID = string.Format("{0,10:X}", discID);
                     // On Blu-ray, featureTitle is a 0-based index into the playlist list, and -1
                     // means no feature was found. On DVD it is a 1-based title number, as the
                     // check against the node count shows.

@@ -112,9 +112,9 @@ namespace DVDInfo
                         }
 
                         // DVD contains PC Content
-                        if (".mp4.avi.mov.wmv.mpg".Contains(Path.GetExtension(fileName).ToLower()))
+                        if (Path.GetExtension(fileName) != "" && ".mp4.avi.mov.wmv.mpg".Contains(Path.GetExtension(fileName).ToLower()))
                             discinfo.features.FEATURE_DVDROMContent = true;
-                        if (".bat.exe.ini.inf".Contains(Path.GetExtension(fileName).ToLower()))
+                        if (Path.GetExtension(fileName) != "" && ".bat.exe.ini.inf".Contains(Path.GetExtension(fileName).ToLower()))
                             discinfo.features.FEATURE_DVDROMContent = true;
 
                     }
@@ -458,9 +458,9 @@ namespace DVDInfo
                         progressBar1.Value++;
                         // The node Tag holds an object array whose first element is the title's
                         // time.
-                        ParseIFO.DVD_Time_Type thisTime = (ParseIFO.DVD_Time_Type)((object[])this.treeView1.Nodes[tix].Tag)[0];
                         if (this.treeView1.Nodes[tix].Tag != null && ((object[])this.treeView1.Nodes[tix].Tag)[0].GetType() == typeof(ParseIFO.DVD_Time_Type))
                         {
+                            ParseIFO.DVD_Time_Type thisTime = (ParseIFO.DVD_Time_Type)((object[])this.treeView1.Nodes[tix].Tag)[0];
                             if (this.treeView1.Nodes[tix].Checked)
                             {
 
@@ -491,7 +491,7 @@ namespace DVDInfo
                                 }
                                 discinfo.features.FEATURE_Trailer |= total > 0 && total < 4;
                                 discinfo.features.FEATURE_BonusTrailers |= total >= 4 && total < 15;
-                                discinfo.features.FEATURE_Documentary |= total > 15;
+                                discinfo.features.FEATURE_Documentary |= total >= 15;
                             }
                         }
 
@@ -546,7 +546,7 @@ namespace DVDInfo
                             }
                             discinfo.features.FEATURE_Trailer |= total > 0 && total < 4;
                             discinfo.features.FEATURE_BonusTrailers |= total >= 4 && total < 15;
-                            discinfo.features.FEATURE_Documentary |= total > 15;
+                            discinfo.features.FEATURE_Documentary |= total >= 15;
                         }
                         Application.DoEvents();
                     }

@@ -114,7 +114,7 @@ namespace DVDInfo
             for (int i = 0; i < discinfo.audio.tracks.Length; i++)
             {
                 bool validtrack = false;
-                int stream_id = discinfo.audio.tracks[i].TitleRef;
+                int stream_id = discinfo.audio.tracks[i] == null ? 0 : discinfo.audio.tracks[i].TitleRef;
                 // Only DVD and Blu-ray tracks are accepted. Other disc types add no audio rows.
                 switch (disctype)
                 {
@@ -478,8 +478,8 @@ namespace DVDInfo
                 if (playState == PlayState.Init)
                 {
                     //Initial the filter graph and run it.
-                    FirstPlayDvd(diskdir);
-                    dvdCtrl.SetDVDDirectory(diskdir);
+                    if (FirstPlayDvd(diskdir))
+                        dvdCtrl.SetDVDDirectory(diskdir);
                 }
                 else
                 {

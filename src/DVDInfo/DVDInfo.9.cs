@@ -486,7 +486,7 @@ namespace DVDInfo
                 {
                     maxClipSize = clip.FileSize;
                     BDFeatureMT2S = clip.DisplayName;
-                    featureTitle = listViewPlaylistFiles.SelectedIndices[0];
+                    featureTitle = tix;
                     featureruntime.hours = (byte)time.Hours;
                     featureruntime.minutes = (byte)time.Minutes;
                     featureruntime.seconds = (byte)time.Seconds;

@@ -242,11 +242,11 @@ namespace DVDInfo
             Byte ReturnVar = AmountHex;
             if (ReturnVar > 9)
             {
-                if (ReturnVar < priv_HexStrToHex("19")) { ReturnVar = (Byte)((ReturnVar) - ((6))); }
-                else if (ReturnVar < priv_HexStrToHex("29")) { ReturnVar = (Byte)((ReturnVar) - ((12))); }
-                else if (ReturnVar < priv_HexStrToHex("39")) { ReturnVar = (Byte)((ReturnVar) - ((18))); }
-                else if (ReturnVar < priv_HexStrToHex("49")) { ReturnVar = (Byte)((ReturnVar) - ((24))); }
-                else if (ReturnVar < priv_HexStrToHex("59")) { ReturnVar = (Byte)((ReturnVar) - ((30))); }
+                if (ReturnVar < priv_HexStrToHex("20")) { ReturnVar = (Byte)((ReturnVar) - ((6))); }
+                else if (ReturnVar < priv_HexStrToHex("30")) { ReturnVar = (Byte)((ReturnVar) - ((12))); }
+                else if (ReturnVar < priv_HexStrToHex("40")) { ReturnVar = (Byte)((ReturnVar) - ((18))); }
+                else if (ReturnVar < priv_HexStrToHex("50")) { ReturnVar = (Byte)((ReturnVar) - ((24))); }
+                else if (ReturnVar < priv_HexStrToHex("60")) { ReturnVar = (Byte)((ReturnVar) - ((30))); }
             }
             return ReturnVar;
         }
