@@ -467,6 +467,27 @@ namespace Tests
             }
         }
 
+        // A key that leaves full screen before the capture also ends the wait for the image.
+        [Theory]
+        [InlineData("WMP")]
+        [InlineData(".NET")]
+        public void ScenePhotoLeftByAKeyStopsWaitingForTheImage(string player)
+        {
+            WithWindow("DVD", form =>
+            {
+                if (player == ".NET")
+                    ToDirectShow(form);
+                Click(form, "menuPbackPlay_Click");
+                Click(form, "menuPbackPause_Click");
+                Click(form, "scenephoto_Click");
+                Assert.True(Ui.Get<Timer>(form, "photoclick").Enabled);
+                Control target = player == "WMP" ? (Control)form.axWindowsMediaPlayer1 : form;
+                Ui.Call(target, "OnKeyDown", new KeyEventArgs(Keys.X));
+                Assert.False(form.axWindowsMediaPlayer1.fullScreen || Ui.Get<bool>(form, "fullScreen"));
+                Assert.False(Ui.Get<Timer>(form, "photoclick").Enabled);
+            });
+        }
+
         // The image that the print-screen key puts on the clipboard while the video is full
         // screen waits for a file name, and another extension than .bmp, .jpg or .png writes
         // nothing. Mono's X11 clipboard hands no image back (Clipboard.GetImage gives null), so

@@ -152,7 +152,7 @@ namespace Tests
                 api.EditAnswer = true;
                 using (Window form = Open())
                 {
-                    Fill(form, "Australia");
+                    Fill(form, "Australia", "Ann Lee;Cher", "Madonna; John Smith");
                     Set(form, "optionalTag", "Shelf 3");
                     Ui.Click(form, "menuItem3_Click");
                     Ui.Answering(DialogResult.Yes, () => Ui.Click(form, "menuItem4_Click"));
@@ -161,9 +161,9 @@ namespace Tests
                 XElement dvd = Profile(api, Upc + ".2");
                 Assert.Equal("The Long Night", (string)dvd.Element("Title"));
                 AssertFormValues(dvd);
-                Assert.Equal(new[] { "Ann", "Bob" }, Attrs(dvd, "Actors", "FirstName"));
-                Assert.Equal(new[] { "Lee", "Ray" }, Attrs(dvd, "Actors", "LastName"));
-                Assert.Equal(new[] { "John Smith" }, dvd.Element("Credits").Elements().Select(e => e.Attribute("FirstName").Value + " " + e.Attribute("LastName").Value));
+                Assert.Equal(new[] { "Ann", "Cher" }, Attrs(dvd, "Actors", "FirstName"));
+                Assert.Equal(new[] { "Lee", "" }, Attrs(dvd, "Actors", "LastName"));
+                Assert.Equal(new[] { "Madonna/", "John/Smith" }, dvd.Element("Credits").Elements().Select(e => e.Attribute("FirstName").Value + "/" + e.Attribute("LastName").Value));
                 Assert.Equal(new[] { "Shelf 3" }, Attrs(dvd, "Tags", "Name"));
                 Assert.Equal("LONG_NIGHT", (string)dvd.Element("Discs").Element("Disc").Attribute("LabelSideA"));
             });
@@ -287,15 +287,16 @@ namespace Tests
                 using (Window form = Open())
                 {
                     Fill(form, "Australia");
+                    Set(form, "maintitle", "Tom & Jerry: Café");
                     Ui.Get<ComboBox>(form, "combolocality").SelectedItem = "Canada";
                     ExportTo(form, path);
                     form.Close();
                 }
-                XElement dvd = XDocument.Parse(File.ReadAllText(path)).Root.Element("DVD");
+                XElement dvd = XDocument.Load(path).Root.Element("DVD");
                 Func<string, string> v = name => (string)dvd.Descendants(name).First();
                 Assert.Equal(Upc + ".3", v("ID"));
                 Assert.Equal("Ordered", v("CollectionType"));
-                Assert.Equal("The Long Night", v("Title"));
+                Assert.Equal("Tom & Jerry: Café", v("Title"));
                 Assert.Equal("105", v("RunningTime"));
                 Assert.Equal("M", v("Rating"));
                 Assert.Equal(new[] { "Action", "Drama" }, dvd.Descendants("Genre").Select(e => e.Value));
@@ -338,7 +339,7 @@ namespace Tests
             Assert.Equal(new[] { "Title", "3", "1" }, new[] { "Title", "CollectionType", "CountAs" }.Select(n => (string)stored.Element(n)));
         }
 
-        // A source whose locality is no number fails at the rating lookup.
+        // A source whose locality is no number fails at the rating lookup; the error is logged.
         [Fact]
         public void ProfileCopyRemovesTheProfileWhenTheCopyFails()
         {
@@ -348,9 +349,11 @@ namespace Tests
                 AlreTro.DVDProfilerData.ReadData(api);
                 Window.CreateNewProfile(out IDVDInfo dvd, Upc, "Title", 0, 1);
                 long count = 0;
+                Window.logText = "";
                 Window.ProfileCopy(ref dvd, new AlreTro.DVD { Locality = "x", Title = "Copied" }, true, false, ref count);
                 Assert.Empty(api.Collection);
                 Assert.Equal(1, count);
+                Assert.Contains("Error - Profile copy: ", Window.logText);
             });
         }
 
@@ -360,7 +363,8 @@ namespace Tests
         [InlineData("1", "M", 0, 4)]
         [InlineData("2", "M", 15, 0)]
         [InlineData("2", "PG13", 0, 0)]
-        public void RatingIsLookedUpInTheLocalityWithCompactNamesHyphenated(string locality, string rating, int age, int variant)
+        [InlineData("0", "TV14", 14, 0, 1)]
+        public void RatingIsLookedUpInTheLocalityWithCompactNamesHyphenated(string locality, string rating, int age, int variant, int ratingSystem = 0)
         {
             Ui.Run(() =>
             {
@@ -368,9 +372,30 @@ namespace Tests
                 AlreTro.DVDProfilerData.ReadData(api);
                 Window.CreateNewProfile(out IDVDInfo dvd, Upc, "Title", 0, 1);
                 long count = 0;
-                Window.ProfileCopy(ref dvd, new AlreTro.DVD { Locality = locality, Rating = rating }, true, false, ref count);
+                Window.ProfileCopy(ref dvd, new AlreTro.DVD { Locality = locality, Rating = rating, RatingSystem = ratingSystem }, true, false, ref count);
                 dvd.GetRating(out int system, out int gotAge, out int gotVariant);
-                Assert.Equal(new[] { 0, age, variant }, new[] { system, gotAge, gotVariant });
+                Assert.Equal(new[] { ratingSystem, age, variant }, new[] { system, gotAge, gotVariant });
+            });
+        }
+
+        // Update stores the rating in the source's system; when it fails, it logs the error and the
+        // caller keeps its profile.
+        [Fact]
+        public void UpdateStoresTheRatingSystemAndKeepsTheProfileWhenItFails()
+        {
+            Ui.Run(() =>
+            {
+                HostAPI api = Host(Upc);
+                AlreTro.DVDProfilerData.ReadData(api);
+                IDVDInfo dvd = api.Collection[0];
+                long count = 0;
+                Window.ProfileUpdate(ref dvd, new AlreTro.DVD { Locality = "0", Rating = "TV14", RatingSystem = 1 }, true, false, ref count);
+                dvd.GetRating(out int system, out int age, out int variant);
+                Assert.Equal(new[] { 1, 14, 0 }, new[] { system, age, variant });
+                Window.logText = "";
+                Window.ProfileUpdate(ref dvd, new AlreTro.DVD { Locality = "x" }, true, false, ref count);
+                Assert.Equal(Upc, dvd.GetProfileID());
+                Assert.Contains("Error - Profile update: ", Window.logText);
             });
         }
 

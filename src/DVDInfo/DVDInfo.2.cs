@@ -130,7 +130,7 @@ namespace DVDInfo
             this.axWindowsMediaPlayer1.MouseMoveEvent += new AxWMPLib._WMPOCXEvents_MouseMoveEventHandler(axWindowsMediaPlayer1_MouseMoveEvent);
             this.axWindowsMediaPlayer1.MouseUpEvent += new AxWMPLib._WMPOCXEvents_MouseUpEventHandler(axWindowsMediaPlayer1_MouseUpEvent);
             // This handler catches unhandled UI-thread exceptions for the whole application, not
-            // just this form. Each load adds another subscription.
+            // just this form, until the form closes.
             System.Windows.Forms.Application.ThreadException += new System.Threading.ThreadExceptionEventHandler(Application_ThreadException);
             this.Resize += new EventHandler(MainForm_Resize);
             bHaveMouse = false;
@@ -452,7 +452,7 @@ namespace DVDInfo
                     result = 0;
                 if (!int.TryParse(s, out result2))
                     result2 = 0;
-                dvdid.SetRating(0, result, result2);
+                dvdid.SetRating(dvdid2.RatingSystem, result, result2);
                 dvdid.SetRatingDescription(dvdid2.RatingDetails);
                 dvdid.SetCountAs(dvdid2.GetCountAs());
                 dvdid.SetExclusion(6, dvdid2.GetExclusion(6));
@@ -713,11 +713,12 @@ namespace DVDInfo
                 // copy starts.
                 Application.DoEvents();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 // On any failure, the profile is looked up again by profileid and removed from the
                 // collection. The caller's dvdid is replaced by that lookup, and the exception is
-                // not passed on.
+                // logged, not passed on.
+                putLog("Error - Profile copy: " + ex.Message);
                 DVDProAPI.RequeryDatabase();
                 DVDProAPI.DVDByProfileID(out dvdid, profileid, -1, -1);
                 if (dvdid.GetProfileID() != null)

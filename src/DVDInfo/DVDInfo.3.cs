@@ -21,7 +21,7 @@ namespace DVDInfo
             string credited = "";
             string dividerCaption = "";
             int step = 0;
-            string profileID = "";
+            string profileID = dvdid.GetProfileID();
 
             bool Dim2D = false;
             bool Dim3DAnaglyph = false;
@@ -35,7 +35,7 @@ namespace DVDInfo
             try
             {
                 int dividerType;
-                int rating = 0;
+                int rating = dvdid2.RatingSystem;
                 int studioID = 0;
                 int rtgsvalueid = 0;
                 string strtr = "";
@@ -228,10 +228,11 @@ namespace DVDInfo
                 // This lets the form repaint between profiles.
                 Application.DoEvents();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // Any failure ends up here without being reported. The entry is reloaded by
-                // profileID, which is still empty if the failure came before it was read.
+                // Any failure ends up here and is logged. The entry is reloaded by profileID,
+                // read on entry, so the caller keeps the profile it passed.
+                putLog("Error - Profile update: " + ex.Message);
                 DVDProAPI.RequeryDatabase();
                 DVDProAPI.DVDByProfileID(out dvdid, profileID, -1, -1);
                 DVDProAPI.RequeryDatabase();

@@ -365,6 +365,7 @@ namespace DVDInfo
         {
             // Release DirectShow interfaces
             CloseInterfaces();
+            System.Windows.Forms.Application.ThreadException -= new System.Threading.ThreadExceptionEventHandler(Application_ThreadException);
         }
 
         private void MainForm_Resize(object sender, System.EventArgs e)

@@ -436,7 +436,7 @@ public partial class DVDInfo : Form
                 KeyDown += DVDInfo_KeyDown;
                 photoclick.Tick += photoclick_Tick;
                 // The timer polls the clipboard every 500 ms while the video is fullscreen; a key
-                // press ends fullscreen instead through DVDInfo_KeyDown or
+                // press ends fullscreen and the timer instead through DVDInfo_KeyDown or
                 // axWindowsMediaPlayer1_KeyDownEvent.
                 photoclick.Interval = 500;
                 photoclick.Start();
@@ -478,8 +478,11 @@ public partial class DVDInfo : Form
     private void DVDInfo_KeyDown(object sender, KeyEventArgs e)
     {
         // The handler removes itself so only the first key after a scene capture leaves
-        // fullscreen; later keys go to the normal key handling.
+        // fullscreen, and ends the wait for the clipboard image; later keys go to the normal key
+        // handling.
         KeyDown -= DVDInfo_KeyDown;
+        photoclick.Stop();
+        photoclick.Tick -= photoclick_Tick;
         videoWin.put_FullScreenMode(OABool.False);
         fullScreen = false;
         if (!Clipboard.ContainsImage())
@@ -524,6 +527,8 @@ public partial class DVDInfo : Form
     private void axWindowsMediaPlayer1_KeyDownEvent(object sender, _WMPOCXEvents_KeyDownEvent e)
     {
         axWindowsMediaPlayer1.KeyDownEvent -= axWindowsMediaPlayer1_KeyDownEvent;
+        photoclick.Stop();
+        photoclick.Tick -= photoclick_Tick;
         axWindowsMediaPlayer1.fullScreen = false;
         if (!Clipboard.ContainsImage())
             return;

@@ -231,10 +231,10 @@ namespace DVDInfo
 				newDVD.crew = new AlreTro.DVD.Crew[directors.Count];
 				foreach (string d in directors)
 				{
-					// Each name is split on the first space into first and last name. A name with
-					// no space makes [1] throw IndexOutOfRangeException.
-					newDVD.crew[directors.IndexOf(d)].FirstName = d.Split(' ')[0];
-					newDVD.crew[directors.IndexOf(d)].LastName = d.Split(' ')[1];
+					// Each name is trimmed, then split on the first space into first and last name;
+					// a name of one word has an empty last name.
+					newDVD.crew[directors.IndexOf(d)].FirstName = d.Trim().Split(' ')[0];
+					newDVD.crew[directors.IndexOf(d)].LastName = (d.Trim() + " ").Split(' ')[1];
 					if (PluginMode)
 					{
 						newDVD.crew[directors.IndexOf(d)].CreditType = DVDProAPI.GetDescriptionByConstant(5, 0, 0);
@@ -253,7 +253,7 @@ namespace DVDInfo
 				{
 					newDVD.crew = new AlreTro.DVD.Crew[1];
 					newDVD.crew[0].FirstName = director.Text.Split(' ')[0];
-					newDVD.crew[0].LastName = director.Text.Split(' ')[1];
+					newDVD.crew[0].LastName = (director.Text + " ").Split(' ')[1];
 					if (PluginMode)
 					{
 						newDVD.crew[0].CreditType = DVDProAPI.GetDescriptionByConstant(5, 0, 0);
@@ -276,7 +276,7 @@ namespace DVDInfo
 					// Names are trimmed first, so a space after a ';' does not produce an empty
 					// first name.
 					newDVD.actors[Authors.IndexOf(a)].FirstName = a.Trim().Split(' ')[0];
-					newDVD.actors[Authors.IndexOf(a)].LastName = a.Trim().Split(' ')[1];
+					newDVD.actors[Authors.IndexOf(a)].LastName = (a.Trim() + " ").Split(' ')[1];
 				}
 			}
 			else
@@ -285,7 +285,7 @@ namespace DVDInfo
 				{
 					newDVD.actors = new AlreTro.DVD.Actor[1];
 					newDVD.actors[0].FirstName = author.Text.Split(' ')[0];
-					newDVD.actors[0].LastName = author.Text.Split(' ')[1];
+					newDVD.actors[0].LastName = (author.Text + " ").Split(' ')[1];
 				}
 			}
 
@@ -346,8 +346,8 @@ namespace DVDInfo
 						// The profile is fetched again by its ID so that the edit dialog and the
 						// save use the updated state, not the earlier handle.
 						DVDProAPI.DVDByProfileID(out newdvdid, id, -1, -1);
-						DVDProAPI.DisplayDVDEdit(newdvdid, true, true);
-						DVDProAPI.SaveDVDToCollection(newdvdid);
+						if (DVDProAPI.DisplayDVDEdit(newdvdid, true, true))
+							DVDProAPI.SaveDVDToCollection(newdvdid);
 					}
 				}
 			}
@@ -410,7 +410,10 @@ namespace DVDInfo
 				// Without a UPC no XML is built, which leads to the "XML is empty" warning below.
 				if (newDVD.UPC != "")
 				{
-					xmlBuffer = xmlBuffer + "<?xml version=\"1.0\" encoding=\"windows-1252\"?>" + "\r\n";
+					// The form's free texts are escaped, so that & < > and quotes keep the file
+					// well-formed.
+					Func<string, string> xmlText = System.Security.SecurityElement.Escape;
+					xmlBuffer = xmlBuffer + "<?xml version=\"1.0\" encoding=\"utf-8\"?>" + "\r\n";
 					xmlBuffer = xmlBuffer + "<!--DVD Profiler Collection Export-->" + "\r\n";
 					xmlBuffer = xmlBuffer + "<Collection>" + "\r\n";
 					xmlBuffer = xmlBuffer + "  <DVD>" + "\r\n";
@@ -422,14 +425,14 @@ namespace DVDInfo
 					xmlBuffer = xmlBuffer + "    </MediaTypes>" + "\r\n";
 					xmlBuffer = xmlBuffer + "   <UPC>" + newDVD.UPC + "</UPC>" + "\r\n";
 					xmlBuffer = xmlBuffer + "   <CollectionType>" + combo_collectionType.Items[newDVD.GetCollectionType() - 1] + "</CollectionType>" + "\r\n";
-					xmlBuffer = xmlBuffer + "   <Title>" + newDVD.Title + "</Title>" + "\r\n";
-					xmlBuffer = xmlBuffer + "   <Released>" + newDVD.ReleaseDate + "</Released>" + "\r\n";
+					xmlBuffer = xmlBuffer + "   <Title>" + xmlText(newDVD.Title) + "</Title>" + "\r\n";
+					xmlBuffer = xmlBuffer + "   <Released>" + xmlText(newDVD.ReleaseDate) + "</Released>" + "\r\n";
 					xmlBuffer = xmlBuffer + "   <RunningTime>" + newDVD.RunTime + "</RunningTime>" + "\r\n";
-					xmlBuffer = xmlBuffer + "   <Rating>" + newDVD.GetFormattedRating() + "</Rating>" + "\r\n";
+					xmlBuffer = xmlBuffer + "   <Rating>" + xmlText(newDVD.GetFormattedRating()) + "</Rating>" + "\r\n";
 					xmlBuffer = xmlBuffer + "   <Genres>" + "\r\n";
 					for (int i = 0; i <= newDVD.Genres.Length - 1; i++)
 					{
-						xmlBuffer = xmlBuffer + "     <Genre>" + newDVD.Genres[i] + "</Genre>" + "\r\n";
+						xmlBuffer = xmlBuffer + "     <Genre>" + xmlText(newDVD.Genres[i]) + "</Genre>" + "\r\n";
 					}
 					xmlBuffer = xmlBuffer + "   </Genres>" + "\r\n";
 					xmlBuffer = xmlBuffer + "   <Regions>" + "\r\n";
@@ -490,12 +493,12 @@ namespace DVDInfo
 					xmlBuffer = xmlBuffer + "       <FeatureBDLive>" + newDVD.Features[17] + "</FeatureBDLive>" + "\r\n";
 					xmlBuffer = xmlBuffer + "       <FeatureBonusTrailers>" + newDVD.Features[18] + "</FeatureBonusTrailers>" + "\r\n";
 					xmlBuffer = xmlBuffer + "       <FeatureDigitalCopy>" + newDVD.Features[19] + "</FeatureDigitalCopy>" + "\r\n";
-					xmlBuffer = xmlBuffer + "       <OtherFeatures>" + newDVD.OtherFeatures + "</OtherFeatures>" + "\r\n";
+					xmlBuffer = xmlBuffer + "       <OtherFeatures>" + xmlText(newDVD.OtherFeatures) + "</OtherFeatures>" + "\r\n";
 					xmlBuffer = xmlBuffer + "     </Features>" + "\r\n";
 					xmlBuffer = xmlBuffer + "     <MediaCompanies>" + "\r\n";
 					for (int i = 0; i <= newDVD.MediaCompanies.Length - 1; i++)
 					{
-						xmlBuffer = xmlBuffer + "       <MediaCompany>" + newDVD.MediaCompanies[i] + "</MediaCompany>" + "\r\n";
+						xmlBuffer = xmlBuffer + "       <MediaCompany>" + xmlText(newDVD.MediaCompanies[i]) + "</MediaCompany>" + "\r\n";
 					}
 					xmlBuffer = xmlBuffer + "     </MediaCompanies>" + "\r\n";
 					xmlBuffer = xmlBuffer + "     <Audio>" + "\r\n";
@@ -519,7 +522,7 @@ namespace DVDInfo
 					for (int i = 0; i <= newDVD.actors.Length - 1; i++)
 					{
 						a = newDVD.actors[i];
-						xmlBuffer = xmlBuffer + "       <Actor FirstName=\"" + a.FirstName + "\" MiddleName=\"\" LastName=\"" + a.LastName + "\" BirthYear=\"0\" Role=\"\" CreditedAs=\"\" Voice=\"false\" Uncredited=\"false\"/>" + "\r\n";
+						xmlBuffer = xmlBuffer + "       <Actor FirstName=\"" + xmlText(a.FirstName) + "\" MiddleName=\"\" LastName=\"" + xmlText(a.LastName) + "\" BirthYear=\"0\" Role=\"\" CreditedAs=\"\" Voice=\"false\" Uncredited=\"false\"/>" + "\r\n";
 					}
 					xmlBuffer = xmlBuffer + "     </Actors>" + "\r\n";
 					xmlBuffer = xmlBuffer + "     <Credits>" + "\r\n";
@@ -527,7 +530,7 @@ namespace DVDInfo
 					for (int i = 0; i <= newDVD.crew.Length - 1; i++)
 					{
 						c = newDVD.crew[i];
-						xmlBuffer = xmlBuffer + "       <Credit FirstName=\"" + c.FirstName + "\" MiddleName=\"\" LastName=\"" + c.LastName + "\" BirthYear=\"0\" CreditType=\"" + c.CreditType + "\" CreditSubtype=\"" + c.CreditSubtype + "\" CreditedAs=\"\"/>" + "\r\n";
+						xmlBuffer = xmlBuffer + "       <Credit FirstName=\"" + xmlText(c.FirstName) + "\" MiddleName=\"\" LastName=\"" + xmlText(c.LastName) + "\" BirthYear=\"0\" CreditType=\"" + c.CreditType + "\" CreditSubtype=\"" + c.CreditSubtype + "\" CreditedAs=\"\"/>" + "\r\n";
 					}
 					xmlBuffer = xmlBuffer + "     </Credits>" + "\r\n";
 					xmlBuffer = xmlBuffer + "     <Discs>" + "\r\n";
@@ -536,10 +539,10 @@ namespace DVDInfo
 						xmlBuffer = xmlBuffer + "       <Disc>" + "\r\n";
 						xmlBuffer = xmlBuffer + "         <DescriptionSideA>" + newDVD.discs[i].descriptionSideA + "</DescriptionSideA>" + "\r\n";
 						xmlBuffer = xmlBuffer + "         <DescriptionSideB>" + newDVD.discs[i].descriptionSideB + "</DescriptionSideB>" + "\r\n";
-						xmlBuffer = xmlBuffer + "         <DiscIDSideA>" + newDVD.discs[i].discIDSideA + "</DiscIDSideA>" + "\r\n";
-						xmlBuffer = xmlBuffer + "         <DiscIDSideB>" + newDVD.discs[i].discIDSideB + "</DiscIDSideB>" + "\r\n";
-						xmlBuffer = xmlBuffer + "         <LabelSideA>" + newDVD.discs[i].labelSideA + "</LabelSideA>" + "\r\n";
-						xmlBuffer = xmlBuffer + "         <LabelSideB>" + newDVD.discs[i].labelSideB + "</LabelSideB>" + "\r\n";
+						xmlBuffer = xmlBuffer + "         <DiscIDSideA>" + xmlText(newDVD.discs[i].discIDSideA) + "</DiscIDSideA>" + "\r\n";
+						xmlBuffer = xmlBuffer + "         <DiscIDSideB>" + xmlText(newDVD.discs[i].discIDSideB) + "</DiscIDSideB>" + "\r\n";
+						xmlBuffer = xmlBuffer + "         <LabelSideA>" + xmlText(newDVD.discs[i].labelSideA) + "</LabelSideA>" + "\r\n";
+						xmlBuffer = xmlBuffer + "         <LabelSideB>" + xmlText(newDVD.discs[i].labelSideB) + "</LabelSideB>" + "\r\n";
 						xmlBuffer = xmlBuffer + "         <DualLayeredSideA>" + newDVD.discs[i].dualLayeredSideA + "</DualLayeredSideA>" + "\r\n";
 						xmlBuffer = xmlBuffer + "         <DualLayeredSideB>" + newDVD.discs[i].dualLayeredSideB + "</DualLayeredSideB>" + "\r\n";
 						xmlBuffer = xmlBuffer + "         <DualSided>" + newDVD.discs[i].dualsided + "</DualSided>" + "\r\n";
