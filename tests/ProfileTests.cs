@@ -313,15 +313,17 @@ namespace Tests
             });
         }
 
-        [Fact]
-        public void EditProfileIDEditsAndSavesTheGivenProfile()
+        [Theory]
+        [InlineData(DialogResult.OK, "true")]
+        [InlineData(DialogResult.Cancel, null)]
+        public void EditProfileIDEditsAndSavesTheGivenProfileOnlyWhenTheDialogSaysOK(DialogResult answer, string changesMade)
         {
             Ui.Run(() =>
             {
                 HostAPI api = Host("111111111111", "222222222222");
-                List<string> dialogs = Ui.Answering(DialogResult.OK, () => Window.EditProfileID("222222222222"));
+                List<string> dialogs = Ui.Answering(answer, () => Window.EditProfileID("222222222222"));
                 Assert.Contains("Profile ID: 222222222222", Assert.Single(dialogs));
-                Assert.Equal("true", (string)Profile(api, "222222222222").Element("ChangesMade"));
+                Assert.Equal(changesMade, (string)Profile(api, "222222222222").Element("ChangesMade"));
                 Assert.Equal("111111111111", api.GetDisplayedDVD().GetProfileID());
             });
         }

@@ -377,9 +377,10 @@ namespace DVDInfo
         {
             IDVDInfo dvdid;
             DVDProAPI.DVDByProfileID(out dvdid, profileid, -1, -1);
-            // The edit dialog runs before the save, so the user's edits are stored and the
-            // displayed profile is reloaded.
-            DVDProAPI.DisplayDVDEdit(dvdid, true, true);
+            // The edit dialog runs before the save; only when it returns true are the user's edits
+            // stored and the displayed profile reloaded.
+            if (!DVDProAPI.DisplayDVDEdit(dvdid, true, true))
+                return;
             DVDProAPI.SaveDVDToCollection(dvdid);
             dvdid.SetChangesMadeIndicator(true);
             DVDProAPI.ReloadCurrentDVD();
