@@ -290,6 +290,10 @@ namespace Tests
                     Set(form, "maintitle", "Tom & Jerry: Café");
                     Ui.Get<ComboBox>(form, "combolocality").SelectedItem = "Canada";
                     ExportTo(form, path);
+                    // A second export shows the form as it is now, with no company of the first.
+                    Set(form, "mediaCo", "East Media");
+                    File.Delete(path);
+                    ExportTo(form, path);
                     form.Close();
                 }
                 XElement dvd = XDocument.Load(path).Root.Element("DVD");
@@ -303,7 +307,7 @@ namespace Tests
                 Assert.Equal(new[] { "2", "5", "B" }, dvd.Descendants("Region").Select(e => e.Value));
                 Assert.Equal(new[] { "True", "True" }, new[] { v("FeatureTrailer"), v("FeatureCommentary") });
                 Assert.Equal("PAL", v("FormatVideoStandard"));
-                Assert.Equal(new[] { "North Films", "South Video" }, dvd.Descendants("MediaCompany").Select(e => e.Value));
+                Assert.Equal(new[] { "East Media" }, dvd.Descendants("MediaCompany").Select(e => e.Value));
                 Assert.Equal(new[] { "English|Dolby Digital|5.1", "French|DTS|2-Channel Stereo" },
                     dvd.Descendants("AudioTrack").Select(t => string.Join("|", t.Elements().Select(e => e.Value))));
                 Assert.Equal(new[] { "Spanish" }, dvd.Descendants("Subtitle").Select(e => e.Value));

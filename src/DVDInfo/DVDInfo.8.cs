@@ -393,8 +393,9 @@ namespace DVDInfo
 
 		private void menuItem11_Click(System.Object sender, System.EventArgs e)
 		{
-			// The form is rebuilt into the current newDVD before export, so the XML always
-			// reflects what the form shows now.
+			// The form is built into a new newDVD before export, so the XML always reflects what
+			// the form shows now, and no list of an earlier build is left over.
+			newDVD = new AlreTro.DVD();
 			BuildDVD(ref newDVD);
 			string xmlBuffer = "";
 			if (PluginMode)
