@@ -690,7 +690,7 @@ namespace DVDInfo
 
                 // Setup DVD environment.
                 // Set DVD option flags
-                int hr = dvdCtrl.SetOption(DvdOptionFlag.HmsfTimeCodeEvents, true);
+                int hr = dvdCtrl.SetOption(DvdOptionFlag.HMSFTimeCodeEvents, true);
                 DsError.ThrowExceptionForHR(hr);
 
                 // With ResetOnStop off, Stop keeps the disc position, so a later Run resumes.

@@ -22,7 +22,7 @@ namespace DirectShowLib.Dvd
         private int button;
         private bool resetOnStop = true;
 
-        // Set by the HmsfTimeCodeEvents option: the graph then sends the time while it runs.
+        // Set by the HMSFTimeCodeEvents option: the graph then sends the time while it runs.
         internal bool HmsfTimeEvents;
 
         // The DVD events that the navigator's changes cause (code, p1, p2), queued by the graph.
@@ -199,7 +199,7 @@ namespace DirectShowLib.Dvd
                 case DvdOptionFlag.ResetOnStop:
                     this.resetOnStop = fState;
                     return HResult.S_OK;
-                case DvdOptionFlag.HmsfTimeCodeEvents:
+                case DvdOptionFlag.HMSFTimeCodeEvents:
                     this.HmsfTimeEvents = fState;
                     return HResult.S_OK;
                 default:

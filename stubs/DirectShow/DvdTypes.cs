@@ -34,7 +34,6 @@ namespace DirectShowLib.Dvd
     public enum DvdOptionFlag
     {
         ResetOnStop = 1,
-        HmsfTimeCodeEvents = 3,
         HMSFTimeCodeEvents = 3
     }
 
