@@ -218,8 +218,6 @@ namespace DVDInfo
             //
             // mainMenu
             //
-            // MenuItems[6] must stay the status caption (playertime): UpdateFrameCaption and
-            // playerSwitch_Click write it by index.
             this.mainMenu.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
             this.menuTopFile,
             this.menuTopPlayback,

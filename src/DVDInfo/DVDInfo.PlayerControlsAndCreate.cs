@@ -22,11 +22,11 @@ public partial class DVDInfo : Form
 {
     private void UpdateFrameCaption()
     {
-        // MenuItems[6] serves as the status caption and is blanked until playback has started;
+        // playertime serves as the status caption and is blanked until playback has started;
         // only the .NET player writes it.
         if (playState == PlayState.Init)
         {
-            mainMenu.MenuItems[6].Text = "";
+            playertime.Text = "";
             return;
         }
         if (whichPlayer == ".NET")
@@ -49,7 +49,7 @@ public partial class DVDInfo : Form
                 {
                     text += " (Stopped)";
                 }
-                mainMenu.MenuItems[6].Text = $"DVD Title: {location.TitleNum} Chapter: {location.ChapterNum}  {text}";
+                playertime.Text = $"DVD Title: {location.TitleNum} Chapter: {location.ChapterNum}  {text}";
             }
         }
     }
@@ -566,7 +566,7 @@ public partial class DVDInfo : Form
                 pictureBox1.Visible = true;
                 menuPbackFullscreen.Visible = true;
                 menuFileCloseDVD.Visible = true;
-                mainMenu.MenuItems[6].Text = "";
+                playertime.Text = "";
             }
             else
             {
@@ -582,7 +582,7 @@ public partial class DVDInfo : Form
                 pictureBox1.Visible = true;
                 menuPbackFullscreen.Visible = true;
                 menuFileCloseDVD.Visible = true;
-                mainMenu.MenuItems[6].Text = "";
+                playertime.Text = "";
             }
             break;
             case ".NET":
@@ -603,7 +603,7 @@ public partial class DVDInfo : Form
             menuPbackFullscreen.Visible = false;
             menuFileCloseDVD.Visible = false;
             // The caption is cleared because only the .NET player updates it.
-            mainMenu.MenuItems[6].Text = "";
+            playertime.Text = "";
             break;
         }
     }
