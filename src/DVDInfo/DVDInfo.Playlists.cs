@@ -148,10 +148,10 @@ namespace DVDInfo
                     fileItem.Text = playlist.Name;
                     fileItem.Tag = playlist.Name;
 
-                    // Length is in seconds and a TimeSpan tick is 100 ns, hence the factor of
-                    // 10,000,000. For example, 5400.5 s gives 01:30:00. Hours excludes whole days,
-                    // so the text holds for lengths under 24 hours.
-                    TimeSpan time = new TimeSpan((long)(playlist.TotalLength * 10000000));
+                    // Length is in seconds, so it is scaled by the ticks in a second. For example,
+                    // 5400.5 s gives 01:30:00. Hours excludes whole days, so the text holds for
+                    // lengths under 24 hours.
+                    TimeSpan time = new TimeSpan((long)(playlist.TotalLength * TimeSpan.TicksPerSecond));
                     ListViewItem.ListViewSubItem lengthItem = new ListViewItem.ListViewSubItem();
                     lengthItem.Text = string.Format("{0:D2}:{1:D2}:{2:D2}", time.Hours, time.Minutes, time.Seconds);
                     lengthItem.Tag = playlist.TotalLength;
@@ -265,7 +265,7 @@ namespace DVDInfo
                     fileItem.Text += string.Format(" ({0})", clip.AngleIndex);
                 }
 
-                TimeSpan time = new TimeSpan((long)(clip.Length * 10000000));
+                TimeSpan time = new TimeSpan((long)(clip.Length * TimeSpan.TicksPerSecond));
                 ListViewItem.ListViewSubItem lengthItem = new ListViewItem.ListViewSubItem();
                 lengthItem.Text = string.Format("{0:D2}:{1:D2}:{2:D2}", time.Hours, time.Minutes, time.Seconds);
                 lengthItem.Tag = clip.Length;
@@ -315,7 +315,7 @@ namespace DVDInfo
                 if (clip.FileSize > maxClipSize)
                 {
                     maxClipSize = clip.FileSize;
-                    BDFeatureMT2S = clip.DisplayName;
+                    BDFeatureM2TS = clip.DisplayName;
                     featureTitle = listViewPlaylistFiles.SelectedIndices[0];
                     featureruntime.hours = (byte)time.Hours;
                     featureruntime.minutes = (byte)time.Minutes;
@@ -437,7 +437,7 @@ namespace DVDInfo
                     discinfo.features.FEATURE_MultiAngle = true;
                 }
 
-                TimeSpan time = new TimeSpan((long)(clip.Length * 10000000));
+                TimeSpan time = new TimeSpan((long)(clip.Length * TimeSpan.TicksPerSecond));
                 ListViewItem.ListViewSubItem lengthItem = new ListViewItem.ListViewSubItem();
                 lengthItem.Text = string.Format("{0:D2}:{1:D2}:{2:D2}", time.Hours, time.Minutes, time.Seconds);
                 lengthItem.Tag = clip.Length;
@@ -485,7 +485,7 @@ namespace DVDInfo
                 if (clip.FileSize > maxClipSize)
                 {
                     maxClipSize = clip.FileSize;
-                    BDFeatureMT2S = clip.DisplayName;
+                    BDFeatureM2TS = clip.DisplayName;
                     featureTitle = tix;
                     featureruntime.hours = (byte)time.Hours;
                     featureruntime.minutes = (byte)time.Minutes;

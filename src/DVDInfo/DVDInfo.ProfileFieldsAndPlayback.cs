@@ -408,9 +408,9 @@ namespace DVDInfo
             if (File.Exists(cdrive.Name + "\\bdmv\\index.bdmv"))
             {
                 disctype = VideoDiscType.Bluray;
-                // When BDFeatureMT2S is empty, the first stream is played, for example
+                // When BDFeatureM2TS is empty, the first stream is played, for example
                 // "D:\\bdmv\\stream\\00000.m2ts".
-                diskdir = (BDFeatureMT2S != "") ? cdrive.Name + "\\bdmv\\stream\\" + BDFeatureMT2S : cdrive.Name + "\\bdmv\\stream\\00000.m2ts";
+                diskdir = (BDFeatureM2TS != "") ? cdrive.Name + "\\bdmv\\stream\\" + BDFeatureM2TS : cdrive.Name + "\\bdmv\\stream\\00000.m2ts";
             }
             else if (File.Exists(cdrive.Name + "\\video_ts\\video_ts.ifo"))
             {

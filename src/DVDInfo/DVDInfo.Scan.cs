@@ -626,7 +626,7 @@ namespace DVDInfo
                     progressBar1.Style = ProgressBarStyle.Continuous;
                     progressBar1.Maximum = 100;
                     InitBDROM(diskdir);
-                    BDFeatureMT2S = "";
+                    BDFeatureM2TS = "";
                     maxClipSize = 0;
                     listViewPlaylistFiles.MultiSelect = false;
                     // The handler is detached so that selecting each playlist below does not fire

@@ -66,7 +66,7 @@ namespace DVDInfo
         private DvdTimeCodeFlags tcflags;
         private DvdHMSFTimeCode totaltime = new DvdHMSFTimeCode();
         private DVD_Time_Type featureruntime = new DVD_Time_Type();
-        private string BDFeatureMT2S = "";
+        private string BDFeatureM2TS = "";
         private ulong maxClipSize = 0;
         private int featureTitle = 1;
         private DvdAudioAttributes audioatr = new DvdAudioAttributes();
