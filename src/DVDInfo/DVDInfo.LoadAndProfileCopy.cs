@@ -387,73 +387,74 @@ namespace DVDInfo
         }
         internal static void ProfileCopy(ref IDVDInfo dvdid, AlreTro.DVD dvdid2, bool CastCrew, bool fromxml, ref long maxmanid)
         {
-            SortedList rs = new SortedList();
-            rs.Add("PG13", "PG-13");
-            rs.Add("TV14", "TV-14");
-            rs.Add("NC17", "NC-17");
+            SortedList hyphenatedRatings = new SortedList();
+            hyphenatedRatings.Add("PG13", "PG-13");
+            hyphenatedRatings.Add("TV14", "TV-14");
+            hyphenatedRatings.Add("NC17", "NC-17");
             // This static method can run without the form having loaded, so the API reference is
             // taken from AlreTro first.
             DVDProAPI = AlreTro.AlreTro.DVDProfilerAPI;
-            string TrackType = "";
-            string Language = "";
-            string Format = "";
-            string Channels = "";
-            string AudioType = "";
-            string AudioSpecDetail = "";
-            bool locked = false;
-            bool soundtrackonly = false;
-            bool dolbydigital = false;
-            bool dts = false;
-            bool sdds = false;
-            string trManualID = "";
-            string srRole = "";
-            string trLastName = "";
-            string trName = "";
+            string descriptionSideA = "";
+            string descriptionSideB = "";
+            string discIDSideA = "";
+            string discIDSideB = "";
+            string labelSideA = "";
+            string labelSideB = "";
+            string role = "";
+            bool voice = false;
+            bool uncredited = false;
+            bool dualLayeredSideA = false;
+            bool dualLayeredSideB = false;
+            bool puppeteer = false;
+            string firstName = "";
+            string dividerCaption = "";
+            string lastName = "";
+            string middleName = "";
             string profileid = dvdid.GetProfileID();
-            string multicharac = "";
+            string creditedAs = "";
             string eventNote = "";
-            string trConstant = "";
-            string cast_id = "";
+            string location = "";
+            string slot = "";
 
-            string eventType, eventPlace;
-            DateTime eventDate;
-            int eventYear;
+            string userLastName, userFirstName;
+            DateTime eventTimeStamp;
+            int eventType;
             int step = 0;
             int birthYear;
             int creditType;
             int creditSubtype;
 
-            int r1, r2, r3, r4;
-            bool bNonResponsive = false;
-            bool bMatted = false;
-            bool bBorder = false;
-            bool bLetterbox = false;
+            int reviewFilm, reviewVideo, reviewAudio, reviewExtras;
+            bool mediaDVD = false;
+            bool mediaHDDVD = false;
+            bool mediaBluRay = false;
+            bool mediaUltraHD = false;
 
             // maxmanid is raised once on entry and once more only after a full copy. A successful
             // copy advances it by 2 and a failed one by 1, for example 10 becomes 12 or 11.
             maxmanid++;
             try
             {
-                int result, result2 = 0;
+                int ratingAge, ratingVariant = 0;
                 // int.Parse throws on a non-numeric Locality. That sends the copy to the cleanup
                 // that removes the profile.
-                string spr = AlreTro.DVDProfilerData.LocalityData.GetRatingSystem(int.Parse(dvdid2.Locality), dvdid2.RatingSystem);
-                result = 0;
-                string r, s, fr = "";
-                fr = dvdid2.GetFormattedRating();
+                string strRatingSystem = AlreTro.DVDProfilerData.LocalityData.GetRatingSystem(int.Parse(dvdid2.Locality), dvdid2.RatingSystem);
+                ratingAge = 0;
+                string age, variant, ratingName = "";
+                ratingName = dvdid2.GetFormattedRating();
                 // Compact rating forms are mapped to their hyphenated spelling before lookup, so
                 // "PG13" is looked up as "PG-13".
-                if (rs.ContainsKey(dvdid2.GetFormattedRating()))
+                if (hyphenatedRatings.ContainsKey(dvdid2.GetFormattedRating()))
                 {
-                    fr = (string)rs[dvdid2.GetFormattedRating()];
+                    ratingName = (string)hyphenatedRatings[dvdid2.GetFormattedRating()];
                 }
-                AlreTro.DVDProfilerData.LocalityData.GetRatingInfo(dvdid2.Locality, spr, fr, out r, out s);
+                AlreTro.DVDProfilerData.LocalityData.GetRatingInfo(dvdid2.Locality, strRatingSystem, ratingName, out age, out variant);
                 // A rating or sub-rating that does not parse as a number is stored as 0.
-                if (!int.TryParse(r, out result))
-                    result = 0;
-                if (!int.TryParse(s, out result2))
-                    result2 = 0;
-                dvdid.SetRating(dvdid2.RatingSystem, result, result2);
+                if (!int.TryParse(age, out ratingAge))
+                    ratingAge = 0;
+                if (!int.TryParse(variant, out ratingVariant))
+                    ratingVariant = 0;
+                dvdid.SetRating(dvdid2.RatingSystem, ratingAge, ratingVariant);
                 dvdid.SetRatingDescription(dvdid2.RatingDetails);
                 dvdid.SetCountAs(dvdid2.GetCountAs());
                 dvdid.SetExclusion(6, dvdid2.GetExclusion(6));
@@ -465,9 +466,9 @@ namespace DVDInfo
                 dvdid.SetChangesMadeIndicator(dvdid2.GetChangesMadeIndicator());
                 dvdid.SetColorType(dvdid2.formatcolor);
                 dvdid.SetDimensions(dvdid2.dimensions.Dim2D, dvdid2.dimensions.Dim3DAnaglyph, dvdid2.dimensions.Dim3DBluRay);
-                bool b1, b2, b3;
-                dvdid2.GetBDRegions(out b1, out b2, out b3);
-                dvdid.SetBDRegions(b1, b2, b3);
+                bool regionA, regionB, regionC;
+                dvdid2.GetBDRegions(out regionA, out regionB, out regionC);
+                dvdid.SetBDRegions(regionA, regionB, regionC);
                 dvdid.SetContributableChangesMade(true);
                 dvdid.SetCollectionType(dvdid2.GetCollectionType());
                 step++;
@@ -505,17 +506,17 @@ namespace DVDInfo
                 dvdid.SetPurchasePlaceIsOnline(dvdid2.GetPurchasePlaceIsOnline());
                 dvdid.SetPurchasePlaceWebsite(dvdid2.GetPurchasePlaceWebsite());
                 dvdid.SetPurchaseDate(dvdid2.GetPurchaseDate());
-                dvdid2.GetReview(out r1, out r2, out r3, out r4);
+                dvdid2.GetReview(out reviewFilm, out reviewVideo, out reviewAudio, out reviewExtras);
                 step++;
-                dvdid.SetReview(r1, r2, r3, r4);
+                dvdid.SetReview(reviewFilm, reviewVideo, reviewAudio, reviewExtras);
                 step++;
                 for (int i = 0; i < dvdid2.GetDiscCount(); i++)
                 {
                     // Empty disc slots in the source are filled with a new Disc before reading.
                     // This changes dvdid2 as well as the target.
                     if (dvdid2.discs[i] == null) dvdid2.discs[i] = new AlreTro.Disc();
-                    dvdid2.GetDiscByIndex(i, out TrackType, out Language, out Format, out Channels, out AudioType, out AudioSpecDetail, out dolbydigital, out dts, out trConstant, out cast_id);
-                    dvdid.AddDisc(TrackType, Language, Format, Channels, AudioType, AudioSpecDetail, dolbydigital, dts, trConstant, cast_id);
+                    dvdid2.GetDiscByIndex(i, out descriptionSideA, out descriptionSideB, out discIDSideA, out discIDSideB, out labelSideA, out labelSideB, out dualLayeredSideA, out dualLayeredSideB, out location, out slot);
+                    dvdid.AddDisc(descriptionSideA, descriptionSideB, discIDSideA, discIDSideB, labelSideA, labelSideB, dualLayeredSideA, dualLayeredSideB, location, slot);
                 }
                 step++;
                 for (int i = 0; i < dvdid2.GetEventCount(); i++)
@@ -523,9 +524,9 @@ namespace DVDInfo
                     // Empty event slots in the source are filled with a new Events object in the
                     // same way.
                     if (dvdid2.events[i] == null) dvdid2.events[i] = new AlreTro.Events();
-                    dvdid2.GetEventByIndex(i, out eventPlace, out eventType, out eventYear, out eventDate, out eventNote);
-                    dvdid.AddEvent(eventPlace, eventType, eventYear,
-                        eventDate, eventNote);
+                    dvdid2.GetEventByIndex(i, out userFirstName, out userLastName, out eventType, out eventTimeStamp, out eventNote);
+                    dvdid.AddEvent(userFirstName, userLastName, eventType,
+                        eventTimeStamp, eventNote);
                 }
                 step++;
 
@@ -554,19 +555,19 @@ namespace DVDInfo
                 step++;
                 dvdid.SetLastEdited(dvdid2.GetLastEdited());
                 step++;
-                dvdid2.GetMediaTypes(out bNonResponsive, out bMatted, out bBorder, out bLetterbox);
+                dvdid2.GetMediaTypes(out mediaDVD, out mediaHDDVD, out mediaBluRay, out mediaUltraHD);
                 step++;
-                dvdid.SetMediaTypes(bNonResponsive, bMatted, bBorder, bLetterbox);
+                dvdid.SetMediaTypes(mediaDVD, mediaHDDVD, mediaBluRay, mediaUltraHD);
                 step++;
-                string tmpStr;
-                tmpStr = "";
+                string customMediaType;
+                customMediaType = "";
 
-                dvdid2.GetCustomMediaType(out tmpStr);
+                dvdid2.GetCustomMediaType(out customMediaType);
                 step++;
                 // The custom media type is only written when it is non-empty, so an empty source
                 // value leaves the target's own value in place.
-                if (tmpStr != "" && tmpStr != null)
-                    dvdid.SetCustomMediaType(tmpStr);
+                if (customMediaType != "" && customMediaType != null)
+                    dvdid.SetCustomMediaType(customMediaType);
                 step++;
                 dvdid.SetOverview(dvdid2.GetOverview() ?? "");
                 step++;
@@ -594,8 +595,8 @@ namespace DVDInfo
                 for (int x = 1; x <= dvdid2.AudioChannels.Length; x++)
                 {
 
-                    dvdid2.GetAudioTrack(x, out result, out result2, out r3);
-                    dvdid.SetAudioTrack(x, result, result2, r3);
+                    dvdid2.GetAudioTrack(x, out int audioContent, out int audioFormat, out int audioChannels);
+                    dvdid.SetAudioTrack(x, audioContent, audioFormat, audioChannels);
                 }
                 step++;
 
@@ -649,22 +650,22 @@ namespace DVDInfo
                         dvdid.ClearCast();
                         for (int i = 0; i < dvdid2.GetCastCount(); i++)
                         {
-                            dvdid2.GetCastByIndex(i, out trManualID, out trName, out trLastName, out birthYear, out AudioSpecDetail, out multicharac, out locked, out soundtrackonly);
-                            // An entry with neither a manual ID nor a last name is a divider.
-                            // Dividers whose numeric value is 0 or less are dropped.
-                            if ((trManualID == null && trLastName == null) || (trManualID == "" && trLastName == ""))
+                            dvdid2.GetCastByIndex(i, out firstName, out middleName, out lastName, out birthYear, out role, out creditedAs, out voice, out uncredited);
+                            // An entry with neither a first nor a last name is a divider.
+                            // Dividers whose type is 0 or less are dropped.
+                            if ((firstName == null && lastName == null) || (firstName == "" && lastName == ""))
                             {
-                                dvdid2.GetCastDivderByIndex(i, out srRole, out result);
-                                if (result > 0)
+                                dvdid2.GetCastDivderByIndex(i, out dividerCaption, out int dividerType);
+                                if (dividerType > 0)
                                 {
-                                    dvdid.AddCastDivider(srRole, result);
+                                    dvdid.AddCastDivider(dividerCaption, dividerType);
                                 }
                             }
                             else
                             {
-                                // The last argument is always false here, because sdds is never
-                                // changed in this method.
-                                dvdid.AddCast(trManualID, trName, trLastName, birthYear, AudioSpecDetail, multicharac, locked, soundtrackonly, sdds);
+                                // The last argument is always false here, because puppeteer is
+                                // never changed in this method.
+                                dvdid.AddCast(firstName, middleName, lastName, birthYear, role, creditedAs, voice, uncredited, puppeteer);
                             }
                         }
                     }
@@ -675,18 +676,18 @@ namespace DVDInfo
                         dvdid.ClearCrew();
                         for (int i = 0; i < dvdid2.GetCrewCount(); i++)
                         {
-                            dvdid2.GetCrewByIndex(i, out trManualID, out trName, out trLastName, out birthYear, out creditType, out creditSubtype, out AudioSpecDetail);
-                            if ((trManualID == null && trLastName == null) || (trManualID == "" && trLastName == ""))
+                            dvdid2.GetCrewByIndex(i, out firstName, out middleName, out lastName, out birthYear, out creditType, out creditSubtype, out creditedAs);
+                            if ((firstName == null && lastName == null) || (firstName == "" && lastName == ""))
                             {
-                                dvdid2.GetCrewDivderByIndex(i, out srRole, out result, out creditType);
-                                if (result > 0)
+                                dvdid2.GetCrewDivderByIndex(i, out dividerCaption, out int dividerType, out creditType);
+                                if (dividerType > 0)
                                 {
-                                    dvdid.AddCrewDivider(srRole, result, creditType);
+                                    dvdid.AddCrewDivider(dividerCaption, dividerType, creditType);
                                 }
                             }
                             else
                             {
-                                dvdid.AddCrew(trManualID, trName, trLastName, birthYear, creditType, creditSubtype, AudioSpecDetail);
+                                dvdid.AddCrew(firstName, middleName, lastName, birthYear, creditType, creditSubtype, creditedAs);
                             }
                         }
                     }

@@ -9,24 +9,24 @@ namespace DVDInfo
     {
         internal static void ProfileUpdate(ref Invelos.DVDProfilerPlugin.IDVDInfo dvdid, AlreTro.DVD dvdid2, bool CastCrew, bool fromxml, ref long maxmanid)
         {
-            System.Collections.SortedList list = new System.Collections.SortedList();
-            list.Add("PG13", "PG-13");
-            list.Add("TV14", "TV-14");
-            list.Add("NC17", "NC-17");
+            System.Collections.SortedList hyphenatedRatings = new System.Collections.SortedList();
+            hyphenatedRatings.Add("PG13", "PG-13");
+            hyphenatedRatings.Add("TV14", "TV-14");
+            hyphenatedRatings.Add("NC17", "NC-17");
 
             DVDProAPI = AlreTro.AlreTro.DVDProfilerAPI;
-            string strActorID = "";
-            string strLastName = "";
-            string firstgivennames = "";
-            string credited = "";
+            string firstName = "";
+            string middleName = "";
+            string lastName = "";
+            string creditedAs = "";
             string dividerCaption = "";
             int step = 0;
             string profileID = dvdid.GetProfileID();
 
-            bool Dim2D = false;
-            bool Dim3DAnaglyph = false;
-            bool Dim3DBluRay = false;
-            bool Dim3DHalfSBS = false;
+            bool mediaDVD = false;
+            bool mediaHDDVD = false;
+            bool mediaBluRay = false;
+            bool mediaUltraHD = false;
             bool puppeteer = false;
 
             // maxmanid goes up once on entry and again only after a complete pass. A failed pass
@@ -35,33 +35,33 @@ namespace DVDInfo
             try
             {
                 int dividerType;
-                int rating = dvdid2.RatingSystem;
-                int studioID = 0;
-                int rtgsvalueid = 0;
-                string strtr = "";
-                string strRID = "";
-                string ratstr = "";
+                int ratingSystem = dvdid2.RatingSystem;
+                int ratingAge = 0;
+                int ratingVariant = 0;
+                string variant = "";
+                string age = "";
+                string ratingName = "";
                 // int.Parse throws on a non-numeric Locality, which skips every later field and
                 // goes to the catch.
                 string strRatingSystem = AlreTro.DVDProfilerData.LocalityData.GetRatingSystem(int.Parse(dvdid2.Locality), dvdid2.RatingSystem);
-                ratstr = dvdid2.GetFormattedRating();
+                ratingName = dvdid2.GetFormattedRating();
                 // Compact forms such as "PG13" become "PG-13" before the lookup. Ratings not in
                 // the list pass through unchanged.
-                if (list.ContainsKey(dvdid2.GetFormattedRating())) ratstr = (string)list[dvdid2.GetFormattedRating()];
-                AlreTro.DVDProfilerData.LocalityData.GetRatingInfo(dvdid2.Locality, strRatingSystem, ratstr, out strRID, out strtr);
+                if (hyphenatedRatings.ContainsKey(dvdid2.GetFormattedRating())) ratingName = (string)hyphenatedRatings[dvdid2.GetFormattedRating()];
+                AlreTro.DVDProfilerData.LocalityData.GetRatingInfo(dvdid2.Locality, strRatingSystem, ratingName, out age, out variant);
                 // Values that cannot be parsed become 0.
-                if (!Int32.TryParse(strRID, out studioID)) studioID = 0;
-                if (!Int32.TryParse(strtr, out rtgsvalueid)) rtgsvalueid = 0;
-                dvdid.SetRating(rating, studioID, rtgsvalueid);
+                if (!Int32.TryParse(age, out ratingAge)) ratingAge = 0;
+                if (!Int32.TryParse(variant, out ratingVariant)) ratingVariant = 0;
+                dvdid.SetRating(ratingSystem, ratingAge, ratingVariant);
                 dvdid.SetRatingDescription(dvdid2.RatingDetails);
                 dvdid.SetColorType(dvdid2.formatcolor);
                 
                 dvdid.SetDimensions(dvdid2.dimensions.Dim2D, dvdid2.dimensions.Dim3DAnaglyph, dvdid2.dimensions.Dim3DBluRay);
-                bool BDD1;
-                bool BDD2;
-                bool BDD3;
-                dvdid2.GetBDRegions(out BDD1, out BDD2, out BDD3);
-                dvdid.SetBDRegions(BDD1, BDD2, BDD3);
+                bool regionA;
+                bool regionB;
+                bool regionC;
+                dvdid2.GetBDRegions(out regionA, out regionB, out regionC);
+                dvdid.SetBDRegions(regionA, regionB, regionC);
                 dvdid.SetContributableChangesMade(true);
                 dvdid.SetCollectionType(dvdid2.GetCollectionType());
                 step++;
@@ -79,9 +79,9 @@ namespace DVDInfo
                 step++;
                 dvdid.SetLastEdited(dvdid2.GetLastEdited());
                 step++;
-                dvdid2.GetMediaTypes(out Dim2D, out Dim3DAnaglyph, out Dim3DBluRay, out Dim3DHalfSBS);
+                dvdid2.GetMediaTypes(out mediaDVD, out mediaHDDVD, out mediaBluRay, out mediaUltraHD);
                 step++;
-                dvdid.SetMediaTypes(Dim2D, Dim3DAnaglyph, Dim3DBluRay, Dim3DHalfSBS);
+                dvdid.SetMediaTypes(mediaDVD, mediaHDDVD, mediaBluRay, mediaUltraHD);
                 step++;
                 string strMediaType = "";
                 dvdid2.GetCustomMediaType(out strMediaType);
@@ -156,13 +156,13 @@ namespace DVDInfo
                         {
                             bool voice = false;
                             bool uncredited = false;
-                            int type = 0;
-                            string impnt = "";
-                            dvdid2.GetCastByIndex(castIndex, out strActorID, out strLastName, out firstgivennames, out type, out impnt, out credited, out voice, out uncredited);
-                            // A row with no actor ID and no first names counts as a divider only
+                            int birthYear = 0;
+                            string role = "";
+                            dvdid2.GetCastByIndex(castIndex, out firstName, out middleName, out lastName, out birthYear, out role, out creditedAs, out voice, out uncredited);
+                            // A row with no first and no last name counts as a divider only
                             // when both are null or both are empty. One null and one empty is
                             // added as a cast member.
-                            if (((strActorID == null) & (firstgivennames == null)) | ((strActorID == "") & (firstgivennames == "")))
+                            if (((firstName == null) & (lastName == null)) | ((firstName == "") & (lastName == "")))
                             {
                                 dvdid2.GetCastDivderByIndex(castIndex, out dividerCaption, out dividerType);
                                 // Dividers whose type is zero or below are dropped.
@@ -175,7 +175,7 @@ namespace DVDInfo
                             {
                                 // puppeteer is never set in this method, so it is always passed as
                                 // false.
-                                dvdid.AddCast(strActorID, strLastName, firstgivennames, type, impnt, credited, voice, uncredited, puppeteer);
+                                dvdid.AddCast(firstName, middleName, lastName, birthYear, role, creditedAs, voice, uncredited, puppeteer);
                             }
 
                         }
@@ -189,8 +189,8 @@ namespace DVDInfo
                             int crewYear = 0;
                             int creditType = 0;
                             int creditSubtype = 0;
-                            dvdid2.GetCrewByIndex(crewIndex, out strActorID, out strLastName, out firstgivennames, out crewYear, out creditType, out creditSubtype, out credited);
-                            if (((strActorID == null) & (firstgivennames == null)) | ((strActorID == "") & (firstgivennames == "")))
+                            dvdid2.GetCrewByIndex(crewIndex, out firstName, out middleName, out lastName, out crewYear, out creditType, out creditSubtype, out creditedAs);
+                            if (((firstName == null) & (lastName == null)) | ((firstName == "") & (lastName == "")))
                             {
                                 dvdid2.GetCrewDivderByIndex(crewIndex, out dividerCaption, out dividerType, out creditType);
                                 if (dividerType > 0)
@@ -200,7 +200,7 @@ namespace DVDInfo
                             }
                             else
                             {
-                                dvdid.AddCrew(strActorID, strLastName, firstgivennames, crewYear, creditType, creditSubtype, credited);
+                                dvdid.AddCrew(firstName, middleName, lastName, crewYear, creditType, creditSubtype, creditedAs);
                             }
 
                             
@@ -246,23 +246,23 @@ namespace DVDInfo
         /// </summary>
         private static void CopyRatings(object Fromdvd, ref Invelos.DVDProfilerPlugin.IDVDInfo todvd, bool fromIsinternal)
         {
-            int rating = 0;
-            int studioID = 0;
-            int rtgsvalueID = 0;
+            int ratingSystem = 0;
+            int ratingAge = 0;
+            int ratingVariant = 0;
 
             if (fromIsinternal)
             {
                 Invelos.DVDProfilerPlugin.IDVDInfo dvdid = (Invelos.DVDProfilerPlugin.IDVDInfo)Fromdvd;
-                dvdid.GetRating(out rating, out studioID, out rtgsvalueID);
-                todvd.SetRating(rating, studioID, rtgsvalueID);
+                dvdid.GetRating(out ratingSystem, out ratingAge, out ratingVariant);
+                todvd.SetRating(ratingSystem, ratingAge, ratingVariant);
                 todvd.SetRatingDescription(dvdid.GetRatingDescription());
             }
             else
             {
                 AlreTro.DVD dvdid = (AlreTro.DVD)Fromdvd;
 
-                dvdid.GetRating(out rating, out studioID, out rtgsvalueID);
-                todvd.SetRating(rating, studioID, rtgsvalueID);
+                dvdid.GetRating(out ratingSystem, out ratingAge, out ratingVariant);
+                todvd.SetRating(ratingSystem, ratingAge, ratingVariant);
                 todvd.SetRatingDescription(dvdid.GetRatingDescription());
             }
             
