@@ -451,8 +451,8 @@ namespace DVDInfo
                 case VideoDiscType.DVD:
                     // This pass fills the last third of the bar. With 10 titles, Maximum is 30,
                     // the value starts at 20 and each title adds one.
-                    progressBar1.Maximum = 3 * (int)treeView1.Nodes.Count;
-                    progressBar1.Value = 2 * (int)treeView1.Nodes.Count;
+                    progressBar1.Maximum = 3 * treeView1.Nodes.Count;
+                    progressBar1.Value = 2 * treeView1.Nodes.Count;
                     for (int tix = 0; tix < treeView1.Nodes.Count; tix++)
                     {
                         progressBar1.Value++;

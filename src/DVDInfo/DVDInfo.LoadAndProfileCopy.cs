@@ -161,15 +161,12 @@ namespace DVDInfo
             if (PluginMode)
             {
                 //create/define combos for central Options area
-                DataGridViewComboBoxCell tmpBoxCell = new DataGridViewComboBoxCell();
-                ArrayList tmpcollections = new ArrayList();
-                tmpcollections.Add("Owned");
-                tmpcollections.Add("Ordered");
-                tmpcollections.Add("Wish List");
-                tmpcollections.AddRange(GetCategories());
-                tmpBoxCell.DataSource = tmpcollections;
-                tmpBoxCell.Value = "Owned";
-                combo_collectionType.DataSource = tmpcollections;
+                ArrayList collectionTypes = new ArrayList();
+                collectionTypes.Add("Owned");
+                collectionTypes.Add("Ordered");
+                collectionTypes.Add("Wish List");
+                collectionTypes.AddRange(GetCategories());
+                combo_collectionType.DataSource = collectionTypes;
                 //get all values for audio column combos
                 {
                     contlist = new ArrayList();
@@ -188,11 +185,9 @@ namespace DVDInfo
                     // Only the first and last lists are sorted. Formats and channels keep constant
                     // order.
                     contlist.Sort();
-                    tmpBoxCell.DataSource = contlist;
                     // Row 0's cells take the lists in place: Mono's Cells[...] setter inserts a
                     // cell instead of replacing one.
-                    ((DataGridViewComboBoxCell)this.audio.Rows[0].Cells["country"]).DataSource = tmpBoxCell.DataSource;
-                    tmpBoxCell = new DataGridViewComboBoxCell();
+                    ((DataGridViewComboBoxCell)this.audio.Rows[0].Cells["country"]).DataSource = contlist;
                     formatlist = new ArrayList();
                     for (int id = 0; id <= 50; id++)
                     {
@@ -202,9 +197,7 @@ namespace DVDInfo
                             formatlist.Add(val);
                         }
                     }
-                    tmpBoxCell.DataSource = formatlist;
-                    ((DataGridViewComboBoxCell)this.audio.Rows[0].Cells["format"]).DataSource = tmpBoxCell.DataSource;
-                    tmpBoxCell = new DataGridViewComboBoxCell();
+                    ((DataGridViewComboBoxCell)this.audio.Rows[0].Cells["format"]).DataSource = formatlist;
                     channellist = new ArrayList();
                     for (int id = 0; id <= 20; id++)
                     {
@@ -214,8 +207,7 @@ namespace DVDInfo
                             channellist.Add(val);
                         }
                     }
-                    tmpBoxCell.DataSource = channellist;
-                    ((DataGridViewComboBoxCell)this.audio.Rows[0].Cells["channels"]).DataSource = tmpBoxCell.DataSource;
+                    ((DataGridViewComboBoxCell)this.audio.Rows[0].Cells["channels"]).DataSource = channellist;
                     countrylist = new ArrayList();
                     for (int i = 0; i <= 80; i++)
                     {
@@ -232,11 +224,9 @@ namespace DVDInfo
                     GetCountryFromCultureInfo(ref tmpstr);
                     combolocality.SelectedItem = tmpstr;
                     subtitlelist = new ArrayList();
-                    tmpBoxCell = new DataGridViewComboBoxCell();
                     subtitlelist.AddRange(((DataGridViewComboBoxCell)this.subtitles.Rows[0].Cells[0]).Items);
                     subtitlelist.Sort();
-                    tmpBoxCell.DataSource = subtitlelist;
-                    ((DataGridViewComboBoxCell)this.subtitles.Rows[0].Cells[0]).DataSource = tmpBoxCell.DataSource;
+                    ((DataGridViewComboBoxCell)this.subtitles.Rows[0].Cells[0]).DataSource = subtitlelist;
                 }
                 IDVDInfo dvdid = DVDProAPI.GetDisplayedDVD();
                 string tmpString = "";

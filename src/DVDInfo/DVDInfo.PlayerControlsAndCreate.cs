@@ -35,9 +35,7 @@ public partial class DVDInfo : Form
             {
                 return;
             }
-            DvdPlaybackLocation2 location = default(DvdPlaybackLocation2);
-            location.TimeCode = new DvdHMSFTimeCode();
-            dvdInfo.GetCurrentLocation(out location);
+            dvdInfo.GetCurrentLocation(out DvdPlaybackLocation2 location);
             if (location.TimeCode != null)
             {
                 string text = $"{location.TimeCode.bHours:00}:{location.TimeCode.bMinutes:00}:{location.TimeCode.bSeconds:00}";
@@ -124,10 +122,7 @@ public partial class DVDInfo : Form
         {
             return;
         }
-        Point atPosition = default(Point);
-        atPosition.X = e.X;
-        atPosition.Y = e.Y;
-        dvdCtrl.SelectAtPosition(atPosition);
+        dvdCtrl.SelectAtPosition(new Point(e.X, e.Y));
     }
 
     private void MainForm_MouseDown(object sender, MouseEventArgs e)
@@ -136,10 +131,7 @@ public partial class DVDInfo : Form
         {
             return;
         }
-        Point atPosition = default(Point);
-        atPosition.X = e.X;
-        atPosition.Y = e.Y;
-        dvdCtrl.ActivateAtPosition(atPosition);
+        dvdCtrl.ActivateAtPosition(new Point(e.X, e.Y));
     }
 
     private void MainForm_KeyDown(object sender, KeyEventArgs e)
@@ -294,9 +286,7 @@ public partial class DVDInfo : Form
         {
             return;
         }
-        DvdPlaybackLocation2 location = default(DvdPlaybackLocation2);
-        location.TimeCode = new DvdHMSFTimeCode();
-        dvdInfo.GetCurrentLocation(out location);
+        dvdInfo.GetCurrentLocation(out DvdPlaybackLocation2 location);
         // No upper bound is checked; past the last title the call returns a negative HRESULT and
         // the message below is shown.
         int num = dvdCtrl.PlayChapterInTitle(location.TitleNum + 1, 1, DvdCmdFlags.SendEvents, out cmdOption);
@@ -315,9 +305,7 @@ public partial class DVDInfo : Form
         {
             return;
         }
-        DvdPlaybackLocation2 location = default(DvdPlaybackLocation2);
-        location.TimeCode = new DvdHMSFTimeCode();
-        dvdInfo.GetCurrentLocation(out location);
+        dvdInfo.GetCurrentLocation(out DvdPlaybackLocation2 location);
         // Titles are numbered from 1, so there is no previous title before title 2.
         if (location.TitleNum < 2)
             return;
@@ -557,7 +545,7 @@ public partial class DVDInfo : Form
                 // switch to next.
                 playerSwitch.Tag = ".NET";
                 whichPlayer = ".NET";
-                ((Control)axWindowsMediaPlayer1).Hide();
+                axWindowsMediaPlayer1.Hide();
                 nextchap.Visible = true;
                 nexttitle.Visible = true;
                 prevtitle.Visible = true;
@@ -573,7 +561,7 @@ public partial class DVDInfo : Form
                 playerSwitch.Text = "Switch To Windows Media Player";
                 playerSwitch.Tag = ".NET";
                 whichPlayer = ".NET";
-                ((Control)axWindowsMediaPlayer1).Hide();
+                axWindowsMediaPlayer1.Hide();
                 nextchap.Visible = true;
                 nexttitle.Visible = true;
                 prevtitle.Visible = true;
@@ -592,8 +580,8 @@ public partial class DVDInfo : Form
             playerSwitch.Text = "Switch To .NET Player";
             playerSwitch.Tag = "WMP";
             whichPlayer = "WMP";
-            ((Control)axWindowsMediaPlayer1).Show();
-            ((Control)axWindowsMediaPlayer1).ClientSize = pictureBox1.Size;
+            axWindowsMediaPlayer1.Show();
+            axWindowsMediaPlayer1.ClientSize = pictureBox1.Size;
             nextchap.Visible = false;
             nexttitle.Visible = false;
             prevchap.Visible = false;
@@ -641,17 +629,15 @@ public partial class DVDInfo : Form
         try
         {
             ImageConverter imageConverter = new ImageConverter();
-            byte[] array = new byte[1];
-            byte[] array2 = new byte[1];
-            array = (byte[])imageConverter.ConvertTo(bmp1, array.GetType());
-            array2 = (byte[])imageConverter.ConvertTo(bmp2, array2.GetType());
-            System.Security.Cryptography.SHA256Managed sHA256Managed = new System.Security.Cryptography.SHA256Managed();
-            byte[] array3 = sHA256Managed.ComputeHash(array);
-            byte[] array4 = sHA256Managed.ComputeHash(array2);
+            byte[] bytes1 = (byte[])imageConverter.ConvertTo(bmp1, typeof(byte[]));
+            byte[] bytes2 = (byte[])imageConverter.ConvertTo(bmp2, typeof(byte[]));
+            System.Security.Cryptography.SHA256Managed sha256 = new System.Security.Cryptography.SHA256Managed();
+            byte[] hash1 = sha256.ComputeHash(bytes1);
+            byte[] hash2 = sha256.ComputeHash(bytes2);
             // SHA-256 hashes are always 32 bytes, so this loop compares every byte of both.
-            for (int i = 0; i < array3.Length && i < array4.Length; i++)
+            for (int i = 0; i < hash1.Length && i < hash2.Length; i++)
             {
-                if (array3[i] != array4[i])
+                if (hash1[i] != hash2[i])
                     return false;
             }
         }

@@ -25,8 +25,7 @@ namespace DVDInfo
         {
             if (e.Result != null)
             {
-                string value = string.Format("{0}", ((Exception)e.Result).Message);
-                MessageBox.Show(value, "BDInfo Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(((Exception)e.Result).Message, "BDInfo Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 
                 return;
             }
@@ -351,7 +350,7 @@ namespace DVDInfo
                 {
                     if (stream.ActiveBitRate > 0)
                     {
-                        bitrateItem.Text = string.Format("{0} kbps", Math.Round((double)stream.ActiveBitRate / 1000.0));
+                        bitrateItem.Text = string.Format("{0} kbps", Math.Round(stream.ActiveBitRate / 1000.0));
                     }
                     else
                     {
@@ -363,7 +362,7 @@ namespace DVDInfo
                 {
                     if (stream.BitRate > 0)
                     {
-                        bitrateItem.Text = string.Format("{0} kbps", Math.Round((double)stream.BitRate / 1000.0));
+                        bitrateItem.Text = string.Format("{0} kbps", Math.Round(stream.BitRate / 1000.0));
                     }
                     else
                     {
@@ -513,7 +512,7 @@ namespace DVDInfo
                 {
                     if (stream.ActiveBitRate > 0)
                     {
-                        bitrateItem.Text = string.Format("{0} kbps", Math.Round((double)stream.ActiveBitRate / 1000.0));
+                        bitrateItem.Text = string.Format("{0} kbps", Math.Round(stream.ActiveBitRate / 1000.0));
                     }
                     else
                     {
@@ -525,7 +524,7 @@ namespace DVDInfo
                 {
                     if (stream.BitRate > 0)
                     {
-                        bitrateItem.Text = string.Format("{0} kbps", Math.Round((double)stream.BitRate / 1000.0));
+                        bitrateItem.Text = string.Format("{0} kbps", Math.Round(stream.BitRate / 1000.0));
                     }
                     else
                     {
@@ -682,7 +681,7 @@ namespace DVDInfo
                 if (BDROM.PlaylistFiles.ContainsKey(name))
                 {
                     TSPlaylistFile playlist = BDROM.PlaylistFiles[name];
-                    lvi.SubItems[4].Text = string.Format("{0}", playlist.TotalAngleSize.ToString("N0"));
+                    lvi.SubItems[4].Text = playlist.TotalAngleSize.ToString("N0");
                     lvi.SubItems[4].Tag = playlist.TotalAngleSize;
                 }
             }
@@ -710,7 +709,7 @@ namespace DVDInfo
                 if (playlist2.StreamClips.Count > i &&
                     playlist2.StreamClips[i].Name == (string)lvi3.SubItems[0].Tag)
                 {
-                    lvi3.SubItems[4].Text = string.Format("{0}", playlist2.StreamClips[i].PacketSize.ToString("N0"));
+                    lvi3.SubItems[4].Text = playlist2.StreamClips[i].PacketSize.ToString("N0");
                     lvi3.Tag = playlist2.StreamClips[i].PacketSize;
                 }
             }
@@ -956,7 +955,7 @@ namespace DVDInfo
 
             // The division is in double, so a zero height gives Infinity, or NaN when the width is
             // also zero, instead of throwing. For example, a 640 x 360 box shows 1.78.
-            double aspectRatio = (double)rc.Width / (double)rc.Height;
+            double aspectRatio = (double)rc.Width / rc.Height;
 
             playertime.Text = "Aspect Ratio: " + aspectRatio.ToString("0.00");
             // DrawReversibleFrame inverts screen pixels in screen coordinates, which is why both

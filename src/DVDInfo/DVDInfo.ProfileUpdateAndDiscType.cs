@@ -442,9 +442,8 @@ namespace DVDInfo
                     this.richTextBox1.Text = this.richTextBox1.Text + ((drive.VolumeLabel != null) ? drive.VolumeLabel : "Unknown Disc ");
                     this.layers = Layers.UnknownLayers;
                 }
-                RichTextBox box2 = this.richTextBox1;
                 // The format name follows the layer text, for example "Disc is DL Bluray: ".
-                box2.Text = box2.Text + this.disctype.ToString() + ": ";
+                this.richTextBox1.Text = this.richTextBox1.Text + this.disctype.ToString() + ": ";
                 this.discinfo.Label = drive.VolumeLabel;
                 // The disc ID is shown as uppercase hex, right-aligned in 10 characters. For
                 // example, 255 becomes "        FF".

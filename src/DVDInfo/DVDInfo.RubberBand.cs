@@ -63,7 +63,7 @@ namespace DVDInfo
                 // rubber band, and also yields the rectangle whose width and height give the
                 // ratio. A zero height gives infinity, which lands in the last band; zero by zero
                 // gives NaN, which matches no band.
-                double dblAspect = (double)rectTemp.Width / (double)rectTemp.Height;
+                double dblAspect = (double)rectTemp.Width / rectTemp.Height;
                 string str = "";
                 // A 400 by 225 drag gives 1.78, the 16:9 band. Ratios at or below 1.00 match no
                 // band and leave str empty.

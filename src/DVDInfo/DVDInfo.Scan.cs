@@ -273,9 +273,7 @@ namespace DVDInfo
 
                                 if (DvdNavigatorCrm.DvdTitleSet.Allchains[j] != null)
                                 {
-                                    int c = j;
-                                    
-                                    ParseIFO.DVD_Time_Type playbacktime = DvdNavigatorCrm.DvdTitleSet.Allchains[c].PlayBackTime;
+                                    ParseIFO.DVD_Time_Type playbacktime = DvdNavigatorCrm.DvdTitleSet.Allchains[j].PlayBackTime;
                                     // Chains with a zero time are dropped without a log entry.
                                     // Times with hours of 24 or more, or minutes or seconds of 60
                                     // or more, are logged as skipped.
@@ -291,7 +289,7 @@ namespace DVDInfo
                                             // so a previous disc cannot carry over.
                                             PickMaxRuntime(playbacktime, DVDstreamscan, ref featureruntime);
                                             treeView1.Nodes.Add("Title " + DVDstreamscan, "Title " + DVDstreamscan + " (" +
-                                                DvdNavigatorCrm.DvdTitleSet.Allchains[c].priv_PlayBackTimeToString(ref playbacktime) + ")");
+                                                DvdNavigatorCrm.DvdTitleSet.Allchains[j].priv_PlayBackTimeToString(ref playbacktime) + ")");
                                             // The Tag is set before this title's attributes are
                                             // read below.
                                             treeView1.Nodes[DVDstreamscan - 1].Tag = new object[2] { playbacktime, Title };
@@ -323,7 +321,7 @@ namespace DVDInfo
                                             // so the last one wins.
                                             if (Title.VideoAttributes.aspectY > 0)
                                             {
-                                                discinfo.ApectRatio = ((double)Title.VideoAttributes.aspectX / (double)Title.VideoAttributes.aspectY).ToString("0.00");
+                                                discinfo.ApectRatio = ((double)Title.VideoAttributes.aspectX / Title.VideoAttributes.aspectY).ToString("0.00");
                                                 discinfo.FormatColor = 0;
                                             }
 
@@ -538,7 +536,7 @@ namespace DVDInfo
                                                    "Extention = " + Title.SubpictureAttributes[k].LanguageExtension.ToString());
                                             }
 
-                                            treeView1.Nodes["Title " + DVDstreamscan].Nodes.Add("IFO Filename = " + DvdNavigatorCrm.DvdTitleSet.Allchains[c].IFO_FileName);
+                                            treeView1.Nodes["Title " + DVDstreamscan].Nodes.Add("IFO Filename = " + DvdNavigatorCrm.DvdTitleSet.Allchains[j].IFO_FileName);
                                             // This lets the form repaint and handle input while
                                             // the titles are parsed.
                                             Application.DoEvents();
@@ -554,7 +552,7 @@ namespace DVDInfo
                                         {
                                             putLog("Skipped Title " + DVDstreamscan.ToString()
                                                 + " found with invalid time. ("
-                                                + DvdNavigatorCrm.DvdTitleSet.Allchains[c].priv_PlayBackTimeToString(ref playbacktime) + ")");
+                                                + DvdNavigatorCrm.DvdTitleSet.Allchains[j].priv_PlayBackTimeToString(ref playbacktime) + ")");
                                         }
                                     }
 

@@ -376,7 +376,7 @@ namespace DVDInfo
 
                     // One entry per child, in the index order the API reports. Each entry's text
                     // carries the child's profile ID for newitem_Click.
-                    for (int i = 0; i < (int)newdvdid.GetBoxSetContentCount(); i++)
+                    for (int i = 0; i < newdvdid.GetBoxSetContentCount(); i++)
                     {
                         MenuItem it = new MenuItem();
                         it.Index = 0;

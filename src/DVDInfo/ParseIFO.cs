@@ -400,9 +400,7 @@ namespace DVDInfo
                 // "VIDEO_TS.IFO".
                 if (!mIFO.FullName.ToUpper().Contains("_TS.IFO"))
                 {
-                    IFO_VST_Parse mIFO_VTS = new IFO_VST_Parse();
-                    mIFO_VTS = priv_ParseIFO_VST(mIFO.FullName);
-                    mIFO_VTS_Array[mCounter] = mIFO_VTS;
+                    mIFO_VTS_Array[mCounter] = priv_ParseIFO_VST(mIFO.FullName);
                     mCounter++;
                 }
             }
