@@ -373,7 +373,7 @@ namespace Tests
                     object[] args = { Time(h2, m2, s2), Time(h1, m1, s1) };
                     Ui.Call(form, "CalcRuntime", args);
                     ParseIFO.DVD_Time_Type total = (ParseIFO.DVD_Time_Type)args[1];
-                    Assert.Equal(sum, new ParseIFO().priv_PlayBackTimeToString(ref total));
+                    Assert.Equal(sum, new ParseIFO().PlayBackTimeToString(ref total));
                 }
             });
         }

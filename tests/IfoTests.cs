@@ -61,7 +61,7 @@ namespace Tests
 
         private static string Time(ParseIFO.DVD_Time_Type time)
         {
-            return new ParseIFO().priv_PlayBackTimeToString(ref time);
+            return new ParseIFO().PlayBackTimeToString(ref time);
         }
 
         [Fact]
@@ -134,7 +134,7 @@ namespace Tests
             string[] seen = Array.ConvertAll(DvdTitleSet.Allchains, c =>
             {
                 ParseIFO.DVD_Time_Type time = c.PlayBackTime;
-                return Path.GetFileName(c.IFO_FileName) + " " + c.priv_PlayBackTimeToString(ref time);
+                return Path.GetFileName(c.IFO_FileName) + " " + c.PlayBackTimeToString(ref time);
             });
             Assert.Equal(new[] { "VTS_01_0.IFO 01:59:39", "VTS_01_0.IFO 00:00:45", "VTS_02_0.IFO 00:05:30" }, seen);
 

@@ -246,7 +246,7 @@ namespace Tests
                 Click(form, "nexttitle_Click");
                 Assert.Equal(new[] { "Title Change: Prohibited Operation" }, Messages());
                 Assert.Equal(3, Location(form).TitleNum);
-                Click(form, "menuPNprevTitle_Click");
+                Click(form, "menuPBprevTitle_Click");
                 Assert.Equal(2, Location(form).TitleNum);
             });
         }

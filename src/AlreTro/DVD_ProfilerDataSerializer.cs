@@ -248,32 +248,32 @@ public partial class Localities {
     /// <summary>
     /// Gets some additional information about a specified locality, rating category, rating value.
     /// </summary>
-    /// <param name="lclty">The locality ID (as a string).  The position of the locality with that ID is looked up; nothing is found if the value is not a number or no locality has it.</param>
+    /// <param name="localityID">The locality ID (as a string).  The position of the locality with that ID is looked up; nothing is found if the value is not a number or no locality has it.</param>
     /// <param name="system">The rating system name.</param>
     /// <param name="ratingname">The rating name.</param>
     /// <param name="age">A value which is set to the age of the rating.</param>
     /// <param name="variant">A value which is set to the variant code of the rating.</param>
     /// <returns>True if the rating system and the specified rating value are found.</returns>
-    public bool GetRatingInfo(string lclty, string system, string ratingname, out string age, out string variant)
+    public bool GetRatingInfo(string localityID, string system, string ratingname, out string age, out string variant)
     {
         age = "";
         variant = "";
 
-        int ircty = 0;
+        int localityIndex = 0;
         bool found = false;
-        if (int.TryParse(lclty, out ircty))
+        if (int.TryParse(localityID, out localityIndex))
         {
-            ircty = -1;
+            localityIndex = -1;
             for(int i = 0; i < this.Locality.Length; i++)
             {
-                if(this.Locality[i].ID == lclty)
+                if(this.Locality[i].ID == localityID)
                 {
-                    ircty = i;
+                    localityIndex = i;
                 }
             }
 
-            if (ircty >= 0)
-            foreach (LocalitiesLocalityRatings rsystemElement in this.Locality[ircty].Ratings)
+            if (localityIndex >= 0)
+            foreach (LocalitiesLocalityRatings rsystemElement in this.Locality[localityIndex].Ratings)
             {
                 if (rsystemElement.Description != null && rsystemElement.Description == system)
                 {

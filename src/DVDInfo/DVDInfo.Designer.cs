@@ -333,7 +333,7 @@ namespace DVDInfo
             //
             this.menuPBprevTitle.Index = 3;
             this.menuPBprevTitle.Text = "Previous T&itle";
-            this.menuPBprevTitle.Click += new System.EventHandler(this.menuPNprevTitle_Click);
+            this.menuPBprevTitle.Click += new System.EventHandler(this.menuPBprevTitle_Click);
             //
             // menuSelectedTitle
             //

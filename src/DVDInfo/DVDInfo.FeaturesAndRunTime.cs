@@ -558,7 +558,7 @@ namespace DVDInfo
             p = new ParseIFO();
             // this.runningtime is the text control; the local of the same name holds the summed
             // time.
-            this.runningtime.Text = p.priv_PlayBackTimeToString(ref runningtime);
+            this.runningtime.Text = p.PlayBackTimeToString(ref runningtime);
         }
         #endregion
 

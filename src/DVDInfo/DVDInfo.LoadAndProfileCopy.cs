@@ -17,9 +17,9 @@ namespace DVDInfo
             this.textBoxSource.Size = new System.Drawing.Size(393, 20);
             this.textBoxSource.TabIndex = 0;
 
-            AlreTro.AlreTro dpca = new AlreTro.AlreTro();
+            AlreTro.AlreTro plugin = new AlreTro.AlreTro();
             // The minor version is padded to two digits, so major 1 and minor 5 show as "1.05".
-            this.Text = dpca.GetName() + " " + dpca.GetVersionMajor().ToString("0") + "." + dpca.GetVersionMinor().ToString("00") + " © 2012 - 2018 telbetec Software";
+            this.Text = plugin.GetName() + " " + plugin.GetVersionMajor().ToString("0") + "." + plugin.GetVersionMinor().ToString("00") + " © 2012 - 2018 telbetec Software";
             // A null API means the form runs outside the host program. Every host-backed feature
             // below depends on this flag.
             if (DVDProAPI == null)

@@ -60,8 +60,8 @@ public partial class DVDInfo : Form
         {
             return;
         }
-        int cmdFromEvent = dvdInfo.GetCmdFromEvent(p1, out var pCmd);
-        DsError.ThrowExceptionForHR(cmdFromEvent);
+        int hr = dvdInfo.GetCmdFromEvent(p1, out var pCmd);
+        DsError.ThrowExceptionForHR(hr);
         if (pCmd == null)
         {
             return;
@@ -90,27 +90,27 @@ public partial class DVDInfo : Form
     {
         if (whichPlayer == ".NET")
         {
-            // flag means a graph exists and no command is outstanding; Play only needs the latter
-            // so it can open a disc from the initial state.
-            bool flag = mediaCtrl != null && !pendingCmd;
-            menuFileCloseDVD.Enabled = flag;
+            // graphReady means a graph exists and no command is outstanding; Play only needs the
+            // latter so it can open a disc from the initial state.
+            bool graphReady = mediaCtrl != null && !pendingCmd;
+            menuFileCloseDVD.Enabled = graphReady;
             menuPbackPlay.Enabled = !pendingCmd && playState != PlayState.Playing;
-            menuPbackPause.Enabled = flag && playState == PlayState.Playing;
-            menuPbackStop.Enabled = flag && (playState == PlayState.Playing || playState == PlayState.Paused);
-            menuPbackStepFw.Enabled = flag && (playState == PlayState.Playing || playState == PlayState.Paused);
-            menuPbackGoTo.Enabled = flag;
+            menuPbackPause.Enabled = graphReady && playState == PlayState.Playing;
+            menuPbackStop.Enabled = graphReady && (playState == PlayState.Playing || playState == PlayState.Paused);
+            menuPbackStepFw.Enabled = graphReady && (playState == PlayState.Playing || playState == PlayState.Paused);
+            menuPbackGoTo.Enabled = graphReady;
             // The title menu item is updated only while richTextBox1 has text; otherwise it keeps
             // its previous state.
             if (richTextBox1.Text != "")
-                menuSelectedTitle.Enabled = flag;
-            menuPbackNextChapt.Enabled = flag && playState == PlayState.Playing;
-            menuPbackPrevChapt.Enabled = flag && playState == PlayState.Playing;
-            menuPBnextTitle.Enabled = flag && playState == PlayState.Playing;
-            menuPBprevTitle.Enabled = flag && playState == PlayState.Playing;
-            menuPbackFullscreen.Enabled = flag;
-            menuOptionRootMenu.Enabled = flag && playState == PlayState.Playing;
-            menuOptionTitleMenu.Enabled = flag && playState == PlayState.Playing;
-            menuOptionVideoAttr.Enabled = flag && playState == PlayState.Playing;
+                menuSelectedTitle.Enabled = graphReady;
+            menuPbackNextChapt.Enabled = graphReady && playState == PlayState.Playing;
+            menuPbackPrevChapt.Enabled = graphReady && playState == PlayState.Playing;
+            menuPBnextTitle.Enabled = graphReady && playState == PlayState.Playing;
+            menuPBprevTitle.Enabled = graphReady && playState == PlayState.Playing;
+            menuPbackFullscreen.Enabled = graphReady;
+            menuOptionRootMenu.Enabled = graphReady && playState == PlayState.Playing;
+            menuOptionTitleMenu.Enabled = graphReady && playState == PlayState.Playing;
+            menuOptionVideoAttr.Enabled = graphReady && playState == PlayState.Playing;
         }
     }
 
@@ -289,8 +289,8 @@ public partial class DVDInfo : Form
         dvdInfo.GetCurrentLocation(out DvdPlaybackLocation2 location);
         // No upper bound is checked; past the last title the call returns a negative HRESULT and
         // the message below is shown.
-        int num = dvdCtrl.PlayChapterInTitle(location.TitleNum + 1, 1, DvdCmdFlags.SendEvents, out cmdOption);
-        if (num < 0)
+        int hr = dvdCtrl.PlayChapterInTitle(location.TitleNum + 1, 1, DvdCmdFlags.SendEvents, out cmdOption);
+        if (hr < 0)
             myMSG("Prohibited Operation", "Title Change", false);
         if (cmdOption != null)
         {
@@ -299,7 +299,7 @@ public partial class DVDInfo : Form
         UpdateMenu();
     }    
 
-    private void menuPNprevTitle_Click(object sender, EventArgs e)
+    private void menuPBprevTitle_Click(object sender, EventArgs e)
     {
         if (playState != PlayState.Playing || dvdCtrl == null)
         {
@@ -309,8 +309,8 @@ public partial class DVDInfo : Form
         // Titles are numbered from 1, so there is no previous title before title 2.
         if (location.TitleNum < 2)
             return;
-        int num = dvdCtrl.PlayChapterInTitle(location.TitleNum - 1, 1, DvdCmdFlags.SendEvents, out cmdOption);
-        if (num < 0)
+        int hr = dvdCtrl.PlayChapterInTitle(location.TitleNum - 1, 1, DvdCmdFlags.SendEvents, out cmdOption);
+        if (hr < 0)
             myMSG("Prohibited Operation", "Title Change", false);
         if (cmdOption != null)
         {
@@ -331,7 +331,7 @@ public partial class DVDInfo : Form
 
     private void prevtitle_Click(object sender, EventArgs e)
     {
-        menuPNprevTitle_Click(sender, e);
+        menuPBprevTitle_Click(sender, e);
     }
 
     private void nextchap_Click(object sender, EventArgs e)
@@ -403,8 +403,8 @@ public partial class DVDInfo : Form
 
     private void ocrcastcrew_Click(object sender, EventArgs e)
     {
-        OCRShow oCRShow = new OCRShow();
-        oCRShow.ShowDialog();
+        OCRShow ocrShow = new OCRShow();
+        ocrShow.ShowDialog();
     }
 
     /// <summary>
@@ -704,13 +704,13 @@ public partial class DVDInfo : Form
         if (CreateNewProfile(out dvd, upcean.Text, newDVD.Title, result, collectionType))
         {
             newdvdid = dvd;
-            long num = 0L;
+            long maxmanid = 0L;
             string profileID = newdvdid.GetProfileID();
             if (optionalTag.Text != null & optionalTag.Text != "")
             {
                 AddTag(ref newdvdid, optionalTag.Text);
             }
-            ProfileCopy(ref newdvdid, newDVD, true, false, ref num);
+            ProfileCopy(ref newdvdid, newDVD, true, false, ref maxmanid);
             // The profile is read again by its ID after copying, so the editor shows the stored
             // version; it is saved only when the editor returns true.
             DVDProAPI.DVDByProfileID(out newdvdid, profileID, -1, -1);

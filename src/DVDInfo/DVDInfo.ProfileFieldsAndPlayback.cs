@@ -90,15 +90,15 @@ namespace DVDInfo
             }
             ParseIFO pifo = new ParseIFO();
             // The running time comes from the featureruntime field, not from discinfo.
-            this.runningtime.Text = pifo.priv_PlayBackTimeToString(ref featureruntime).Trim();
+            this.runningtime.Text = pifo.PlayBackTimeToString(ref featureruntime).Trim();
             this.subtitles.Rows.Clear();
             for (int i = 0; i < discinfo.subtitles.languages.Length; i++)
             {
                 // Only the first space-separated word is kept, without commas, so "French, CC"
                 // gives "French". "none" and languages already listed are skipped.
-                string str2 = discinfo.subtitles.languages[i].Split(' ')[0].Replace(",", "");
-                DataGridViewComboBoxCell cell = new DataGridViewComboBoxCell();
-                if (!(str2 == "none" || this.LangFind(str2)))
+                string language = discinfo.subtitles.languages[i].Split(' ')[0].Replace(",", "");
+                DataGridViewComboBoxCell cell;
+                if (!(language == "none" || this.LangFind(language)))
                 {
                     // New rows are cloned from row 0, which survives Rows.Clear while the grid
                     // keeps its new-row placeholder. The cloned cell is filled in place: Mono's
@@ -106,7 +106,7 @@ namespace DVDInfo
                     DataGridViewRow dataGridViewRow = (DataGridViewRow)this.subtitles.Rows[0].Clone();
                     cell = (DataGridViewComboBoxCell)dataGridViewRow.Cells[0];
                     cell.DataSource = this.subtitlelist;
-                    cell.Value = str2;
+                    cell.Value = language;
                     this.subtitles.Rows.Add(dataGridViewRow);
                 }
             }
@@ -173,7 +173,7 @@ namespace DVDInfo
                         }
                     }
                     bool repeated = false ;
-                    DataGridViewComboBoxCell cell1 = new DataGridViewComboBoxCell();
+                    DataGridViewComboBoxCell cell;
                     foreach (DataGridViewRow dr in audio.Rows)
                     {
                         // A track is a duplicate only when language, format and channel all match
@@ -193,15 +193,15 @@ namespace DVDInfo
                         else
                         {
                             DataGridViewRow dataGridViewRow = (DataGridViewRow)this.audio.Rows[0].Clone();
-                            cell1 = (DataGridViewComboBoxCell)dataGridViewRow.Cells[0];
-                            cell1.DataSource = this.contlist;
-                            cell1.Value = country;
-                            cell1 = (DataGridViewComboBoxCell)dataGridViewRow.Cells[1];
-                            cell1.DataSource = this.formatlist;
-                            cell1.Value = format;
-                            cell1 = (DataGridViewComboBoxCell)dataGridViewRow.Cells[2];
-                            cell1.DataSource = this.channellist;
-                            cell1.Value = channel;
+                            cell = (DataGridViewComboBoxCell)dataGridViewRow.Cells[0];
+                            cell.DataSource = this.contlist;
+                            cell.Value = country;
+                            cell = (DataGridViewComboBoxCell)dataGridViewRow.Cells[1];
+                            cell.DataSource = this.formatlist;
+                            cell.Value = format;
+                            cell = (DataGridViewComboBoxCell)dataGridViewRow.Cells[2];
+                            cell.DataSource = this.channellist;
+                            cell.Value = channel;
                             this.audio.Rows.Add(dataGridViewRow);
                         }
                     }

@@ -334,7 +334,7 @@ namespace DVDInfo
 
 						int collection = 1 + combo_collectionType.SelectedIndex;
 						newdvdid = di;
-						long ndl = 0;
+						long maxmanid = 0;
 						string id = newdvdid.GetProfileID();
 						if (optionalTag.Text != null & optionalTag.Text != "")
 						{
@@ -342,7 +342,7 @@ namespace DVDInfo
 							// tagged profile.
 							AddTag(ref newdvdid, optionalTag.Text);
 						}
-						ProfileUpdate(ref newdvdid, newDVD, true, false, ref ndl);
+						ProfileUpdate(ref newdvdid, newDVD, true, false, ref maxmanid);
 						// The profile is fetched again by its ID so that the edit dialog and the
 						// save use the updated state, not the earlier handle.
 						DVDProAPI.DVDByProfileID(out newdvdid, id, -1, -1);

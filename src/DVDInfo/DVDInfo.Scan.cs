@@ -171,29 +171,29 @@ namespace DVDInfo
                         // 1 is written without a leading comma. Example: if only regions 2 and 4
                         // are playable, the string builds as ",2,4" and the leading comma is
                         // stripped to give "2,4".
-                        var drive = "";
-                        drive += (DVDMenu.fCompatibleRegion[0]) ? "" : "1";
+                        var regionList = "";
+                        regionList += (DVDMenu.fCompatibleRegion[0]) ? "" : "1";
                         discinfo.regions.region1 = !DVDMenu.fCompatibleRegion[0];
-                        drive += (DVDMenu.fCompatibleRegion[1]) ? "" : ",2";
+                        regionList += (DVDMenu.fCompatibleRegion[1]) ? "" : ",2";
                         discinfo.regions.region2 = !DVDMenu.fCompatibleRegion[1];
-                        drive += (DVDMenu.fCompatibleRegion[2]) ? "" : ",3";
+                        regionList += (DVDMenu.fCompatibleRegion[2]) ? "" : ",3";
                         discinfo.regions.region3 = !DVDMenu.fCompatibleRegion[2];
-                        drive += (DVDMenu.fCompatibleRegion[3]) ? "" : ",4";
+                        regionList += (DVDMenu.fCompatibleRegion[3]) ? "" : ",4";
                         discinfo.regions.region4 = !DVDMenu.fCompatibleRegion[3];
-                        drive += (DVDMenu.fCompatibleRegion[4]) ? "" : ",5";
+                        regionList += (DVDMenu.fCompatibleRegion[4]) ? "" : ",5";
                         discinfo.regions.region5 = !DVDMenu.fCompatibleRegion[4];
-                        drive += (DVDMenu.fCompatibleRegion[5]) ? "" : ",6";
+                        regionList += (DVDMenu.fCompatibleRegion[5]) ? "" : ",6";
                         discinfo.regions.region6 = !DVDMenu.fCompatibleRegion[5];
-                        drive += (DVDMenu.fCompatibleRegion[6]) ? "" : ",7";
+                        regionList += (DVDMenu.fCompatibleRegion[6]) ? "" : ",7";
                         discinfo.regions.region7 = !DVDMenu.fCompatibleRegion[6];
-                        drive += (DVDMenu.fCompatibleRegion[7]) ? "" : ",8";
+                        regionList += (DVDMenu.fCompatibleRegion[7]) ? "" : ",8";
                         discinfo.regions.region8 = !DVDMenu.fCompatibleRegion[7];
 
                         // This empty-string check must stay before the Substring call below,
                         // because Substring(0, 1) on an empty string throws.
-                        if (drive == "") drive = "None.";
-                        if (drive.Substring(0, 1) == ",") drive = drive.Substring(1);
-                        richTextBox1.Text += "Disc Regions: [ " + drive + " ]\r\n";
+                        if (regionList == "") regionList = "None.";
+                        if (regionList.Substring(0, 1) == ",") regionList = regionList.Substring(1);
+                        richTextBox1.Text += "Disc Regions: [ " + regionList + " ]\r\n";
                         // end of regions
 
                         richTextBox1.Text += "Number Of Volumes = " + NumOfVolumes + " ," + "Number Of Titles = " + NumOfTitles + ".\r\n";
@@ -220,7 +220,7 @@ namespace DVDInfo
                             DvdTextCharSet charset = DvdTextCharSet.CharSet_ISO8859_1;
 
                             dvdInfo.GetDVDTextLanguageInfo(i, out textvolnum, out langcode, out charset);
-                            local = new System.Globalization.CultureInfo(langcode);
+                            culture = new System.Globalization.CultureInfo(langcode);
 
                             for (int j = 0; j < textvolnum; j++)
                             {
@@ -251,13 +251,13 @@ namespace DVDInfo
                             DvdNavigatorCrm.DvdTitleSet.GetProgramChainsFromIFOs(diskdir);
 
                             progressBar1.Value = 0;
-                            // DVDstreamscan is the 1-based title number, and it counts only
-                            // accepted chains, so it falls behind j whenever a chain is null or
+                            // titleNumber counts from 1, and it counts only accepted
+                            // chains, so it falls behind j whenever a chain is null or
                             // has an empty or invalid time. It is used both as the DVD title
                             // number and, minus one, as the tree node index. That only works
                             // because the tree was cleared and each accepted chain adds exactly
                             // one top-level node.
-                            int DVDstreamscan = 1;
+                            int titleNumber = 1;
                             progressBar1.Maximum = DvdNavigatorCrm.DvdTitleSet.Allchains.Length;
                             // cycle to update the tree
                             for (int j = 0; j < DvdNavigatorCrm.DvdTitleSet.Allchains.Length; j++)
@@ -287,12 +287,12 @@ namespace DVDInfo
                                         {
                                             // featureruntime was zeroed at the start of the scan,
                                             // so a previous disc cannot carry over.
-                                            PickMaxRuntime(playbacktime, DVDstreamscan, ref featureruntime);
-                                            treeView1.Nodes.Add("Title " + DVDstreamscan, "Title " + DVDstreamscan + " (" +
-                                                DvdNavigatorCrm.DvdTitleSet.Allchains[j].priv_PlayBackTimeToString(ref playbacktime) + ")");
+                                            PickMaxRuntime(playbacktime, titleNumber, ref featureruntime);
+                                            treeView1.Nodes.Add("Title " + titleNumber, "Title " + titleNumber + " (" +
+                                                DvdNavigatorCrm.DvdTitleSet.Allchains[j].PlayBackTimeToString(ref playbacktime) + ")");
                                             // The Tag is set before this title's attributes are
                                             // read below.
-                                            treeView1.Nodes[DVDstreamscan - 1].Tag = new object[2] { playbacktime, Title };
+                                            treeView1.Nodes[titleNumber - 1].Tag = new object[2] { playbacktime, Title };
 
                                             NumOfChapters = -1;
                                             // Title is shared across iterations. These resets keep
@@ -305,15 +305,15 @@ namespace DVDInfo
                                             Title.SubpictureAttributes = new DvdSubpictureAttributes[10];
                                             Title.ulNumberOfAudioStreams = 0;
                                             Title.ulNumberOfSubpictureStreams = 0;
-                                            dvdInfo.GetTitleAttributes(DVDstreamscan, out DVDMenu, Title);
-                                            dvdInfo.GetNumberOfChapters(DVDstreamscan, out NumOfChapters);
+                                            dvdInfo.GetTitleAttributes(titleNumber, out DVDMenu, Title);
+                                            dvdInfo.GetNumberOfChapters(titleNumber, out NumOfChapters);
 
                                             var allsprm = new SPRMArray();
                                             dvdInfo.GetAllSPRMs(ref allsprm);
 
-                                            treeView1.Nodes["Title " + DVDstreamscan].Nodes.Add("Number of Chapters = " + NumOfChapters);
-                                            treeView1.Nodes["Title " + DVDstreamscan].Nodes.Add("App Mode = " + Title.AppMode.ToString());
-                                            treeView1.Nodes["Title " + DVDstreamscan].Nodes.Add("Aspect Ratio = " + Title.VideoAttributes.aspectX.ToString() + ":" + Title.VideoAttributes.aspectY.ToString());
+                                            treeView1.Nodes["Title " + titleNumber].Nodes.Add("Number of Chapters = " + NumOfChapters);
+                                            treeView1.Nodes["Title " + titleNumber].Nodes.Add("App Mode = " + Title.AppMode.ToString());
+                                            treeView1.Nodes["Title " + titleNumber].Nodes.Add("Aspect Ratio = " + Title.VideoAttributes.aspectX.ToString() + ":" + Title.VideoAttributes.aspectY.ToString());
                                             // The aspectY guard prevents a division by zero.
                                             // Example: 16:9 gives "1.78". Formatting uses the
                                             // current culture, so the decimal separator can be a
@@ -325,17 +325,17 @@ namespace DVDInfo
                                                 discinfo.FormatColor = 0;
                                             }
 
-                                            treeView1.Nodes["Title " + DVDstreamscan].Nodes.Add("Compression = " + Title.VideoAttributes.compression.ToString());
-                                            treeView1.Nodes["Title " + DVDstreamscan].Nodes.Add("Resolution (X:Y) = " + Title.VideoAttributes.sourceResolutionX.ToString() + ":" + Title.VideoAttributes.sourceResolutionY.ToString());
-                                            treeView1.Nodes["Title " + DVDstreamscan].Nodes.Add("LetterBox Permitted = " + Title.VideoAttributes.letterboxPermitted.ToString());
-                                            treeView1.Nodes["Title " + DVDstreamscan].Nodes.Add("Pan&Scan Permitted = " + Title.VideoAttributes.panscanPermitted.ToString());
-                                            treeView1.Nodes["Title " + DVDstreamscan].Nodes.Add("Source LetterBoxed = " + Title.VideoAttributes.isSourceLetterboxed.ToString());
-                                            treeView1.Nodes["Title " + DVDstreamscan].Nodes.Add("Film Mode = " + Title.VideoAttributes.isFilmMode.ToString());
-                                            treeView1.Nodes["Title " + DVDstreamscan].Nodes.Add("Frame Height = " + Title.VideoAttributes.frameHeight.ToString());
-                                            treeView1.Nodes["Title " + DVDstreamscan].Nodes.Add("Frame Rate = " + Title.VideoAttributes.frameRate.ToString());
-                                            treeView1.Nodes["Title " + DVDstreamscan].Nodes.Add("Number of Angles = " + totalangles.ToString());
+                                            treeView1.Nodes["Title " + titleNumber].Nodes.Add("Compression = " + Title.VideoAttributes.compression.ToString());
+                                            treeView1.Nodes["Title " + titleNumber].Nodes.Add("Resolution (X:Y) = " + Title.VideoAttributes.sourceResolutionX.ToString() + ":" + Title.VideoAttributes.sourceResolutionY.ToString());
+                                            treeView1.Nodes["Title " + titleNumber].Nodes.Add("LetterBox Permitted = " + Title.VideoAttributes.letterboxPermitted.ToString());
+                                            treeView1.Nodes["Title " + titleNumber].Nodes.Add("Pan&Scan Permitted = " + Title.VideoAttributes.panscanPermitted.ToString());
+                                            treeView1.Nodes["Title " + titleNumber].Nodes.Add("Source LetterBoxed = " + Title.VideoAttributes.isSourceLetterboxed.ToString());
+                                            treeView1.Nodes["Title " + titleNumber].Nodes.Add("Film Mode = " + Title.VideoAttributes.isFilmMode.ToString());
+                                            treeView1.Nodes["Title " + titleNumber].Nodes.Add("Frame Height = " + Title.VideoAttributes.frameHeight.ToString());
+                                            treeView1.Nodes["Title " + titleNumber].Nodes.Add("Frame Rate = " + Title.VideoAttributes.frameRate.ToString());
+                                            treeView1.Nodes["Title " + titleNumber].Nodes.Add("Number of Angles = " + totalangles.ToString());
 
-                                            treeView1.Nodes["Title " + DVDstreamscan].Nodes.Add("Number of Audio Streams = " + Title.ulNumberOfAudioStreams.ToString());
+                                            treeView1.Nodes["Title " + titleNumber].Nodes.Add("Number of Audio Streams = " + Title.ulNumberOfAudioStreams.ToString());
                                             // sound track
                                             bool TitleHasDolbyDigital6_1 = true;
                                             bool TitleHasMatrix6_1 = true;
@@ -353,7 +353,7 @@ namespace DVDInfo
                                             for (int k = 0; (k < Title.ulNumberOfAudioStreams); k++)
                                             {
                                                 discinfo.audio.tracks[baseAudioTrack + k] = new Track();
-                                                discinfo.audio.tracks[baseAudioTrack + k].TitleRef = DVDstreamscan;
+                                                discinfo.audio.tracks[baseAudioTrack + k].TitleRef = titleNumber;
 
                                                 // Language is passed to CultureInfo as a culture
                                                 // identifier. Zero means unspecified, and an
@@ -362,14 +362,14 @@ namespace DVDInfo
                                                     discinfo.audio.tracks[baseAudioTrack + k].Country = "none";
                                                 else
                                                 {
-                                                    local = new System.Globalization.CultureInfo(Title.AudioAttributes[k].Language);
+                                                    culture = new System.Globalization.CultureInfo(Title.AudioAttributes[k].Language);
                                                     switch (Title.AudioAttributes[k].LanguageExtension.ToString().ToLower())
                                                     {
                                                         case "visuallyimpaired":
                                                             discinfo.audio.tracks[baseAudioTrack + k].Country = "Audio<>Descriptive";
                                                             break;
                                                         default:
-                                                            discinfo.audio.tracks[baseAudioTrack + k].Country = local.EnglishName;
+                                                            discinfo.audio.tracks[baseAudioTrack + k].Country = culture.EnglishName;
                                                             break;
                                                     }
                                                 }
@@ -395,50 +395,50 @@ namespace DVDInfo
                                                 }
 
                                                 discinfo.audio.tracks[baseAudioTrack + k].Format = atrackformat;
-                                                treeView1.Nodes["Title " + DVDstreamscan].Nodes.Add("Audio Stream " + (k + 1).ToString(),
+                                                treeView1.Nodes["Title " + titleNumber].Nodes.Add("Audio Stream " + (k + 1).ToString(),
                                                     "Audio Stream " + (k + 1).ToString());
                                                 
-                                                // "none" is tested again here because local still
+                                                // "none" is tested again here because culture still
                                                 // holds the culture of an earlier stream when this
                                                 // stream's language is 0.
-                                                treeView1.Nodes["Title " + DVDstreamscan].Nodes["Audio Stream " + (k + 1).ToString()].Nodes.Add(
-                                                    "Language = " + (Title.AudioAttributes[k].Language == 0 ? "none" : local.EnglishName));
-                                                treeView1.Nodes["Title " + DVDstreamscan].Nodes["Audio Stream " + (k + 1).ToString()].Nodes.Add(
+                                                treeView1.Nodes["Title " + titleNumber].Nodes["Audio Stream " + (k + 1).ToString()].Nodes.Add(
+                                                    "Language = " + (Title.AudioAttributes[k].Language == 0 ? "none" : culture.EnglishName));
+                                                treeView1.Nodes["Title " + titleNumber].Nodes["Audio Stream " + (k + 1).ToString()].Nodes.Add(
                                                     "Extention = " + Title.AudioAttributes[k].LanguageExtension.ToString());
 
 
-                                                treeView1.Nodes["Title " + DVDstreamscan].Nodes["Audio Stream " + (k + 1).ToString()].Nodes.Add(
+                                                treeView1.Nodes["Title " + titleNumber].Nodes["Audio Stream " + (k + 1).ToString()].Nodes.Add(
                                                     "Audio Format = " + Title.AudioAttributes[k].AudioFormat.ToString());
 
-                                                treeView1.Nodes["Title " + DVDstreamscan].Nodes["Audio Stream " + (k + 1).ToString()].Nodes.Add(
+                                                treeView1.Nodes["Title " + titleNumber].Nodes["Audio Stream " + (k + 1).ToString()].Nodes.Add(
                                                     "Quantization = " + Title.AudioAttributes[k].bQuantization.ToString());
 
-                                                treeView1.Nodes["Title " + DVDstreamscan].Nodes["Audio Stream " + (k + 1).ToString()].Nodes.Add(
+                                                treeView1.Nodes["Title " + titleNumber].Nodes["Audio Stream " + (k + 1).ToString()].Nodes.Add(
                                                     "Frequency = " + Title.AudioAttributes[k].dwFrequency.ToString());
 
 
-                                                treeView1.Nodes["Title " + DVDstreamscan].Nodes["Audio Stream " + (k + 1).ToString()].Nodes.Add(
+                                                treeView1.Nodes["Title " + titleNumber].Nodes["Audio Stream " + (k + 1).ToString()].Nodes.Add(
                                                     "Number of Channels = " + Title.AudioAttributes[k].bNumberOfChannels.ToString());
 
                                                 for (int l = 0; (l < Title.AudioAttributes[k].bNumberOfChannels); l++)
                                                 {
-                                                    treeView1.Nodes["Title " + DVDstreamscan].Nodes["Audio Stream " + (k + 1).ToString()].Nodes.Add(
+                                                    treeView1.Nodes["Title " + titleNumber].Nodes["Audio Stream " + (k + 1).ToString()].Nodes.Add(
                                                         "Channel " + l.ToString(), "Channel " + l.ToString());
 
 
-                                                    treeView1.Nodes["Title " + DVDstreamscan].Nodes["Audio Stream " + (k + 1).ToString()].Nodes["Channel " + l.ToString()].Nodes.Add("Speaker Position: "
+                                                    treeView1.Nodes["Title " + titleNumber].Nodes["Audio Stream " + (k + 1).ToString()].Nodes["Channel " + l.ToString()].Nodes.Add("Speaker Position: "
                                                         + Title.MultichannelAudioAttributes[k].Info[l].dwSpeakerPosition.ToString());
 
-                                                    treeView1.Nodes["Title " + DVDstreamscan].Nodes["Audio Stream " + (k + 1).ToString()].Nodes["Channel " + l.ToString()].Nodes.Add("Channel " + l.ToString() + ": Mix0InPhase: "
+                                                    treeView1.Nodes["Title " + titleNumber].Nodes["Audio Stream " + (k + 1).ToString()].Nodes["Channel " + l.ToString()].Nodes.Add("Channel " + l.ToString() + ": Mix0InPhase: "
                                                         + Title.MultichannelAudioAttributes[k].Info[l].fMix0InPhase.ToString());
 
-                                                    treeView1.Nodes["Title " + DVDstreamscan].Nodes["Audio Stream " + (k + 1).ToString()].Nodes["Channel " + l.ToString()].Nodes.Add("Channel " + l.ToString() + ": Mix1InPhase: "
+                                                    treeView1.Nodes["Title " + titleNumber].Nodes["Audio Stream " + (k + 1).ToString()].Nodes["Channel " + l.ToString()].Nodes.Add("Channel " + l.ToString() + ": Mix1InPhase: "
                                                         + Title.MultichannelAudioAttributes[k].Info[l].fMix1InPhase.ToString());
 
-                                                    treeView1.Nodes["Title " + DVDstreamscan].Nodes["Audio Stream " + (k + 1).ToString()].Nodes["Channel " + l.ToString()].Nodes.Add("Channel " + l.ToString() + ": MixTo0: "
+                                                    treeView1.Nodes["Title " + titleNumber].Nodes["Audio Stream " + (k + 1).ToString()].Nodes["Channel " + l.ToString()].Nodes.Add("Channel " + l.ToString() + ": MixTo0: "
                                                         + Title.MultichannelAudioAttributes[k].Info[l].fMixTo0.ToString());
 
-                                                    treeView1.Nodes["Title " + DVDstreamscan].Nodes["Audio Stream " + (k + 1).ToString()].Nodes["Channel " + l.ToString()].Nodes.Add("Channel " + l.ToString() + ": MixTo1: "
+                                                    treeView1.Nodes["Title " + titleNumber].Nodes["Audio Stream " + (k + 1).ToString()].Nodes["Channel " + l.ToString()].Nodes.Add("Channel " + l.ToString() + ": MixTo1: "
                                                         + Title.MultichannelAudioAttributes[k].Info[l].fMixTo1.ToString());
 
 
@@ -513,36 +513,36 @@ namespace DVDInfo
                                             discinfo.subtitles.languages = new string[discinfo.subtitles.languages.Length + Title.ulNumberOfSubpictureStreams];
                                             temparray.CopyTo(discinfo.subtitles.languages, 0);
 
-                                            treeView1.Nodes["Title " + DVDstreamscan].Nodes.Add("Number of SubPicture Streams = " + Title.ulNumberOfSubpictureStreams.ToString());
+                                            treeView1.Nodes["Title " + titleNumber].Nodes.Add("Number of SubPicture Streams = " + Title.ulNumberOfSubpictureStreams.ToString());
                                             for (int k = 0; (k < Title.ulNumberOfSubpictureStreams); k++)
                                             {
-                                                treeView1.Nodes["Title " + DVDstreamscan].Nodes.Add("SubPicture Stream " + (k + 1).ToString(),
+                                                treeView1.Nodes["Title " + titleNumber].Nodes.Add("SubPicture Stream " + (k + 1).ToString(),
                                                     "SubPicture Stream " + (k + 1).ToString());
                                                 if (Title.SubpictureAttributes[k].Language == 0)
                                                 {
-                                                    treeView1.Nodes["Title " + DVDstreamscan].Nodes["SubPicture Stream " + (k + 1).ToString()].Nodes.Add(
+                                                    treeView1.Nodes["Title " + titleNumber].Nodes["SubPicture Stream " + (k + 1).ToString()].Nodes.Add(
                                                         "Language = Unpsecified");
                                                     discinfo.subtitles.languages[baseSubTrack + k] = "none";
                                                 }
                                                 else
                                                 {
-                                                    local = new System.Globalization.CultureInfo(Title.SubpictureAttributes[k].Language);
-                                                    treeView1.Nodes["Title " + DVDstreamscan].Nodes["SubPicture Stream " + (k + 1).ToString()].Nodes.Add(
-                                                        "Language = " + local.EnglishName);
-                                                    discinfo.subtitles.languages[baseSubTrack + k] = local.EnglishName;
+                                                    culture = new System.Globalization.CultureInfo(Title.SubpictureAttributes[k].Language);
+                                                    treeView1.Nodes["Title " + titleNumber].Nodes["SubPicture Stream " + (k + 1).ToString()].Nodes.Add(
+                                                        "Language = " + culture.EnglishName);
+                                                    discinfo.subtitles.languages[baseSubTrack + k] = culture.EnglishName;
                                                 }
 
-                                                treeView1.Nodes["Title " + DVDstreamscan].Nodes["SubPicture Stream " + (k + 1).ToString()].Nodes.Add(
+                                                treeView1.Nodes["Title " + titleNumber].Nodes["SubPicture Stream " + (k + 1).ToString()].Nodes.Add(
                                                    "Extention = " + Title.SubpictureAttributes[k].LanguageExtension.ToString());
                                             }
 
-                                            treeView1.Nodes["Title " + DVDstreamscan].Nodes.Add("IFO Filename = " + DvdNavigatorCrm.DvdTitleSet.Allchains[j].IFO_FileName);
+                                            treeView1.Nodes["Title " + titleNumber].Nodes.Add("IFO Filename = " + DvdNavigatorCrm.DvdTitleSet.Allchains[j].IFO_FileName);
                                             // This lets the form repaint and handle input while
                                             // the titles are parsed.
                                             Application.DoEvents();
-                                            DVDstreamscan++;
+                                            titleNumber++;
                                             // Parsing stops once 256 titles have been added.
-                                            if (DVDstreamscan > 256)
+                                            if (titleNumber > 256)
                                             {
                                                 myMSG("Something's wrong. Too many titles.", "Error Parsing IFOs", true);
                                                 break;
@@ -550,9 +550,9 @@ namespace DVDInfo
                                         } // if end
                                         else
                                         {
-                                            putLog("Skipped Title " + DVDstreamscan.ToString()
+                                            putLog("Skipped Title " + titleNumber.ToString()
                                                 + " found with invalid time. ("
-                                                + DvdNavigatorCrm.DvdTitleSet.Allchains[j].priv_PlayBackTimeToString(ref playbacktime) + ")");
+                                                + DvdNavigatorCrm.DvdTitleSet.Allchains[j].PlayBackTimeToString(ref playbacktime) + ")");
                                         }
                                     }
 

@@ -318,11 +318,7 @@ namespace DVDInfo
         /// </summary>
         internal static void Genres(ref IDVDInfo dvdid, ref IDVDProfilerAPI DVDAPI, ref SortedList genrelist)
         {
-            bool done = true;
             int i = 1;
-            string test = "";
-            string title = "";
-            var count = 0;
 
             genrelist.Clear();
             // Each description is fetched twice, once for the test and once for the add. The run

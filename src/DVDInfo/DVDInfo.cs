@@ -84,7 +84,7 @@ namespace DVDInfo
         private DvdSubPictureLangExt subpictureext = new DvdSubPictureLangExt();
         private PicForm video = new PicForm();
         private int actuallanguages = 0;
-        private CultureInfo local = new CultureInfo("en-us");
+        private CultureInfo culture = new CultureInfo("en-us");
         private const int DVD_DEFAULT_AUDIO_STREAM = 15;
         private const int DVD_DEFAULT_VIDEO_STREAM = 15;
         private int totalangles = 0;
@@ -396,19 +396,19 @@ namespace DVDInfo
             // space), so one Substring(8) yields the profile ID for either kind of item. Changing
             // either label's prefix length breaks this.
             string id = ((MenuItem)sender).Text.Substring(8);
-            DVDProAPI.DVDByProfileID(out IDVDInfo victim, id, -1, -1);
-            // The lookup leaves victim null when no profile has this ID, and then nothing is shown
+            DVDProAPI.DVDByProfileID(out IDVDInfo chosen, id, -1, -1);
+            // The lookup leaves chosen null when no profile has this ID, and then nothing is shown
             // or swapped.
-            if (victim != null)
+            if (chosen != null)
             {
-                if (victim.GetProfileID() != null)
+                if (chosen.GetProfileID() != null)
                 {
                     // menuItem5_Click works on newdvdid, so the chosen profile is swapped in for
                     // that call only. Afterwards newdvdid is looked up again by the saved ID, so
                     // it ends up as a newly fetched object for the original profile rather than
                     // the earlier reference.
                     string current = newdvdid.GetProfileID();
-                    newdvdid = victim;
+                    newdvdid = chosen;
                     menuItem5_Click(sender, e);
                     DVDProAPI.DVDByProfileID(out newdvdid, current, -1, -1);
                 }

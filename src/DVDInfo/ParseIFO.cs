@@ -202,7 +202,7 @@ namespace DVDInfo
         /// Shows hh:mm:ss with two digits each and leaves out frame; a value over 99 shows three
         /// digits.
         /// </summary>
-        public String priv_PlayBackTimeToString(ref DVD_Time_Type PlayBack)
+        public String PlayBackTimeToString(ref DVD_Time_Type PlayBack)
         {
             return PlayBack.hours.ToString("00") + ":" + PlayBack.minutes.ToString("00") + ":" + PlayBack.seconds.ToString("00");
         }

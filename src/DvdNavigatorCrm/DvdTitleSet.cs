@@ -28,9 +28,9 @@ namespace DvdNavigatorCrm
                 get { return this.Chain.PlayBackTime; }
             }
 
-            public string priv_PlayBackTimeToString(ref ParseIFO.DVD_Time_Type PlayBack)
+            public string PlayBackTimeToString(ref ParseIFO.DVD_Time_Type PlayBack)
             {
-                return parser.priv_PlayBackTimeToString(ref PlayBack);
+                return parser.PlayBackTimeToString(ref PlayBack);
             }
         }
 
