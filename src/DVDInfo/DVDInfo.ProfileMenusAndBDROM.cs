@@ -37,15 +37,15 @@ namespace DVDInfo
 				default:
 					if (PluginMode)
 					{
-						string ctext = "";
-						bool fst, rotten, popcorn;
+						string categoryName = "";
+						bool includeInOwned, trackCollectionNumbers, trackPurchaseInfo;
 						// Custom categories are looked up in slots 4 through 12 by their display
 						// text. If nothing matches, or outside plugin mode, CollectionType keeps
 						// whatever value it already had.
 						for (int i = 4; i < 13; i++)
 						{
-							DVDProAPI.GetCustomCollectionCategoryInfo(i, out ctext, out fst, out rotten, out popcorn);
-							if (ctext == (string) combo_collectionType.SelectedItem)
+							DVDProAPI.GetCustomCollectionCategoryInfo(i, out categoryName, out includeInOwned, out trackCollectionNumbers, out trackPurchaseInfo);
+							if (categoryName == (string) combo_collectionType.SelectedItem)
 							{
 								newDVD.CollectionType = i;
 								break;
@@ -71,25 +71,26 @@ namespace DVDInfo
 			// The sort title always equals the title. No article handling is done here.
 			newDVD.SortTitle = newDVD.Title;
 
-			// The text must hold two colons (hh:mm:ss), or s1[2] throws IndexOutOfRangeException. A
-			// part that is not a number adds nothing. "01:45:30" gives 60 + 45, rounded up to 106.
-			string[] s1 = runningtime.Text.Split(':');
-			int prl = 0;
+			// The text must hold two colons (hh:mm:ss), or timeParts[2] throws
+			// IndexOutOfRangeException. A part that is not a number adds nothing. "01:45:30" gives
+			// 60 + 45, rounded up to 106.
+			string[] timeParts = runningtime.Text.Split(':');
+			int minutes = 0;
 			int tmp = 0;
-			if (int.TryParse(s1[0], out tmp))
+			if (int.TryParse(timeParts[0], out tmp))
 			{
-				prl = prl + (60 * tmp);
+				minutes = minutes + (60 * tmp);
 			}
-			if (int.TryParse(s1[1], out tmp))
+			if (int.TryParse(timeParts[1], out tmp))
 			{
-				prl = prl + tmp;
+				minutes = minutes + tmp;
 			}
-			if (int.TryParse(s1[2], out tmp))
+			if (int.TryParse(timeParts[2], out tmp))
 			{
 				if (tmp > 29)
-					prl++;
+					minutes++;
 			}
-			newDVD.RunTime = prl.ToString();
+			newDVD.RunTime = minutes.ToString();
 			newDVD.Rating = mpaarating.Text;
 			newDVD.ReleaseDate = releasedate.Text;
 			newDVD.CountAs = 1;
@@ -362,23 +363,23 @@ namespace DVDInfo
 				Clipboard.Clear();
 				// The runtime in minutes goes to the clipboard for pasting into the edit dialog.
 				// It is parsed the same way as in BuildDVD and has the same two-colon requirement.
-				string[] s1 = runningtime.Text.Split(':');
-				int prl = 0;
+				string[] timeParts = runningtime.Text.Split(':');
+				int minutes = 0;
 				int tmp = 0;
-				if (int.TryParse(s1[0], out tmp))
+				if (int.TryParse(timeParts[0], out tmp))
 				{
-					prl = prl + (60 * tmp);
+					minutes = minutes + (60 * tmp);
 				}
-				if (int.TryParse(s1[1], out tmp))
+				if (int.TryParse(timeParts[1], out tmp))
 				{
-					prl = prl + tmp;
+					minutes = minutes + tmp;
 				}
-				if (int.TryParse(s1[2], out tmp))
+				if (int.TryParse(timeParts[2], out tmp))
 				{
 					if (tmp > 29)
-						prl++;
+						minutes++;
 				}
-				Clipboard.SetText(prl.ToString());
+				Clipboard.SetText(minutes.ToString());
 				string p = newdvdid.GetProfileID();
 				// The profile is saved only when the edit dialog returns true.
 				if (DVDProAPI.DisplayDVDEdit(newdvdid, true, true))

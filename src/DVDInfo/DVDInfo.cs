@@ -527,8 +527,8 @@ namespace DVDInfo
             // number.
             for (int i = 4; i <= 13; i++)
             {
-                DVDProAPI.GetCustomCollectionCategoryInfo(i, out string catData, out bool ismul, out bool isnum, out bool isdat);
-                if (catData != null) categoryData.Add(catData);
+                DVDProAPI.GetCustomCollectionCategoryInfo(i, out string categoryName, out bool includeInOwned, out bool trackCollectionNumbers, out bool trackPurchaseInfo);
+                if (categoryName != null) categoryData.Add(categoryName);
             }
             return categoryData;
         }
