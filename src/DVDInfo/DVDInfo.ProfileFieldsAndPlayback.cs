@@ -114,7 +114,6 @@ namespace DVDInfo
             for (int i = 0; i < discinfo.audio.tracks.Length; i++)
             {
                 bool validtrack = false;
-                int stream_id = discinfo.audio.tracks[i] == null ? 0 : discinfo.audio.tracks[i].TitleRef;
                 // Only DVD and Blu-ray tracks are accepted. Other disc types add no audio rows.
                 switch (disctype)
                 {
@@ -227,7 +226,6 @@ namespace DVDInfo
             cb_2D.Checked = this.discinfo.video.Dim2D;
             cb_3D.Checked = this.discinfo.video.Dim3DBluRay;
             cb_anaglyph.Checked = this.discinfo.video.Dim3DAnaglyph;
-            string FormatReadString = "";
             // FormatColor is a bit set: 8 colour, 16 black and white, 32 colorized, 64 mixed. For
             // example, 24 checks both colour and black and white.
             cb_color.Checked = (discinfo.FormatColor & 8) > 0;

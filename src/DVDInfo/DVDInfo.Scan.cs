@@ -338,7 +338,6 @@ namespace DVDInfo
                                             treeView1.Nodes["Title " + titleNumber].Nodes.Add("Number of Audio Streams = " + Title.ulNumberOfAudioStreams.ToString());
                                             // sound track
                                             bool TitleHasDolbyDigital6_1 = true;
-                                            bool TitleHasMatrix6_1 = true;
                                             // The track array is grown by appending. Old tracks
                                             // are copied, null slots are added for this title's
                                             // streams, and everything is copied into a new array.
