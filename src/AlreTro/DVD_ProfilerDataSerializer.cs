@@ -308,7 +308,6 @@ public partial class Localities {
         RatingAge = "";
         
         LocalitiesLocality currentLocality = this.Locality[GetLocalityIndex(locality.ToString())];
-        List<String> ratings = new List<string>();
 
         if (Rating == "Missing" | Rating == "NR")
         {

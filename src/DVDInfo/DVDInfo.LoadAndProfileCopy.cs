@@ -549,10 +549,7 @@ namespace DVDInfo
                 step++;
                 dvdid.SetMediaTypes(mediaDVD, mediaHDDVD, mediaBluRay, mediaUltraHD);
                 step++;
-                string customMediaType;
-                customMediaType = "";
-
-                dvdid2.GetCustomMediaType(out customMediaType);
+                dvdid2.GetCustomMediaType(out string customMediaType);
                 step++;
                 // The custom media type is only written when it is non-empty, so an empty source
                 // value leaves the target's own value in place.
